@@ -1,0 +1,12 @@
+namespace AssemblyCSharp
+{
+    /// <summary>
+    /// Has only an empty constructor.
+    /// </summary>
+    public class o
+    {
+        public o()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+//iPhone
+#if UNITY_IPHONE
+using FlurryPluginWrapperN;
+#endif
+
+public class ButtonCersol : MonoBehaviour {
+
+}
