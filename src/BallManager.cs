@@ -129,7 +129,7 @@ public class BallManager : MonoBehaviour
         //プレイヤー自機ならば
         if (ThisBallWhiteBall)
         {
-            if (BallControlUIMaster.MasterGyroType == BallControlUIMaster.GivePlayerState.Normal && rigidbody.constraints != RigidbodyConstraints.None)
+            if (BallControlUIMaster.MasterGyroType == (int)BallShot.ShotType.NORMAL_SHOT && rigidbody.constraints != RigidbodyConstraints.None)
             {
                 rigidbody.constraints = RigidbodyConstraints.None;
             }

@@ -42,7 +42,7 @@ public class ChallengeProduction : MonoBehaviour
     public int ResultFadeState;
 
     //クリア演出
-    public ResultWindowResize ResultWindowResize;
+    public WindowRoteReSize ResultWindowResize;
     public GameObject ClearText;
     public GameObject Failure;
     public GameObject Buck;

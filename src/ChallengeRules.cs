@@ -31,7 +31,7 @@ public class ChallengeRules : MonoBehaviour
 
     public Vector3[] BallCoordinate;
 
-    public ReseFade ReseFade;
+    public ResultFade ReseFade;
 
     //初期設定
     private void Start()

@@ -212,6 +212,7 @@ public class ChallengeSelectManager : MonoBehaviour {
 		// SAVE_STAGE_NO.
 		selectStageNo  = System.Array.IndexOf(stageNoList, _stageNo);
 		SaveLoad.data.tempData.selectedArrayNum = selectStageNo;//ステージナンバー渡す
+		SaveLoad.data.tempData.selectedStage = _stageNo + 1;//ChallengeRulesが読む1から数えるステージ番号
 		Debug.Log ("選んだステージ: "+selectStageNo);
 
 		

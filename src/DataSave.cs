@@ -9,14 +9,14 @@ using FlurryPluginWrapperN;
 
 public class DataSave : MonoBehaviour {
 
-    public TitleMaster TitleMaster;
+    public NewTitleMaster TitleMaster;
 
     public PeopleSelectChangeMaster PeopleSelectChangeMaster;
     public ScrollMaster_ButtleSetting ScrollMaster_EightBall;
 
     public void GameStart()
     {
-        if (TitleMaster.ButtonEffect == true)
+        if (TitleMaster.Switch == true)
         {
             PeopleSelectChangeMaster.ChangeEnd = true;
 

@@ -4,7 +4,7 @@ public class NineBallDataSave : MonoBehaviour {
 
 	public NumberOfPeopleButton NumberOfPeopleButton;
 	public DesignButton DesignButton;
-	public TitleMaster TitleMaster;
+	public NewTitleMaster TitleMaster;
 	
 	public NineBallDataSave() {
 	}
@@ -12,7 +12,7 @@ public class NineBallDataSave : MonoBehaviour {
 	public void GameStart() {
 		// Only acts while ButtonEffect is true, so taps during disabled input change nothing and
 		// start nothing.
-		if (this.TitleMaster.ButtonEffect) {
+		if (this.TitleMaster.Switch) {
 			AdManager.Instance.ShowBanner(AdManager.BANNER_POS.BOTTOM, false);
 	        SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("se_ok");
 			// Both values are written before LoadLevel, so the NineBall scene can read them from
