@@ -24,7 +24,7 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             try { Run(line.Trim()); }
-            catch (Exception e) { Debug.Flush(); Console.WriteLine("error: " + e.Message); }
+            catch (Exception e) { Debug.Flush(); Console.WriteLine("error: " + e.Message + " " + e.StackTrace?.Split('\n').FirstOrDefault()?.Trim()); }
         }
         Debug.Flush();
         return 0;
@@ -100,18 +100,15 @@ public static class Program
         body.velocity = Vector3.zero;
     }
 
-    /// <summary>OBJECT.Component.member, or OBJECT.member for the object itself.</summary>
+    /// <summary>OBJECT.Component.member, or OBJECT.member for the object's own (transform.position, ...).</summary>
     public static string Show(string path)
     {
         string[] p = path.Split('.');
         object target = Find(p[0]);
+        Component component = ((GameObject)target).GetComponentsInChildren<Component>(true)
+            .FirstOrDefault(c => (object)c.gameObject == target && c.GetType().Name == p[1]);
         int i = 1;
-        if (p.Length > 2)
-        {
-            target = ((GameObject)target).GetComponentsInChildren<Component>(true)
-                .FirstOrDefault(c => c.gameObject == target && c.GetType().Name == p[1]) ?? throw new ArgumentException("no component " + p[1]);
-            i = 2;
-        }
+        if (component != null) { target = component; i = 2; }
         for (; i < p.Length; i++) target = Scene.Get(target, p[i]);
         return path + " = " + Text(target);
     }

@@ -23,7 +23,7 @@ public static class Scene
     }
 
     /// <summary>A component that the other objects of the scene refer to (one per type).</summary>
-    public static T Main<T>(string name, GameObject parent = null) where T : Component, new()
+    public static T Single<T>(string name, GameObject parent = null) where T : Component, new()
     {
         T c = Obj(name, parent).AddComponent<T>();
         shared[typeof(T)] = c;

@@ -53,7 +53,7 @@ public static class Scenes
     static void Title()
     {
         Common();
-        NewTitleMaster title = Main<NewTitleMaster>("TitleMaster");
+        NewTitleMaster title = Single<NewTitleMaster>("TitleMaster");
         title.Switch = true;
         title.TitleButtonStartPos = Obj("TitleButtonStartPos", null, 0, -800);
         title.TitleButtonEndPos = Obj("TitleButtonEndPos", null, 0, -200);
@@ -195,6 +195,8 @@ public static class Scenes
         Rigidbody body = ball.AddComponent<Rigidbody>();
         body.drag = 1.2f;
         body.mass = 0.13f;
+        // Resting on the table: the engine holds a ball on the cloth once it touches it.
+        body.constraints = RigidbodyConstraints.FreezePositionY;
         ball.AddComponent<SphereCollider>().radius = 25;
         ball.AddComponent<AudioSource>();
         ball.AddComponent<BallManager>().LifeFlg = true;
@@ -243,7 +245,7 @@ public static class Scenes
     /// <summary>The shot-type panel: buttons 0-8 choose a spin, 9 the jump.</summary>
     static BallControlUIMaster ShotPanel()
     {
-        BallControlUIMaster panel = Main<BallControlUIMaster>("BallControlWindowMaster");
+        BallControlUIMaster panel = Single<BallControlUIMaster>("BallControlWindowMaster");
         panel.WindowMovePos_OffScreen = Obj("PanelOffScreen", null, 600, -300);
         panel.WindowMovePosStart_OnScreen = Obj("PanelOnScreen", null, 250, -300);
         panel.Splitemove = New<Splitemove>("BallControlWindow", panel.gameObject, 600, -300);
@@ -271,12 +273,16 @@ public static class Scenes
     {
         Common();
         GameObject[] holes = Table();
-        GameMaster gm = Main<GameMaster>("GameMaster");
-        NineBallRules nine = Main<NineBallRules>("NineBallRules");
-        EightBallRules eight = Main<EightBallRules>("EightBallRules");
-        RealtimeNotLifeObjSearch groups = Main<RealtimeNotLifeObjSearch>("RealtimeNotLifeObjSearch");
-        EightBallTargetMaercer markers = Main<EightBallTargetMaercer>("EightBallTargetMaercer");
-        Main<NineBallResultMaster>("NineBallResultMaster").ResultWindow.SetActive(false);
+        GameMaster gm = Single<GameMaster>("GameMaster");
+        NineBallRules nine = Single<NineBallRules>("NineBallRules");
+        EightBallRules eight = Single<EightBallRules>("EightBallRules");
+        RealtimeNotLifeObjSearch groups = Single<RealtimeNotLifeObjSearch>("RealtimeNotLifeObjSearch");
+        EightBallTargetMaercer markers = Single<EightBallTargetMaercer>("EightBallTargetMaercer");
+        NineBallResultMaster result = Single<NineBallResultMaster>("NineBallResultMaster");
+        result.ResultWindow = Obj("ResultWindow", result.gameObject);
+        result.WinnerSprite = Enumerable.Range(1, 4).Select(p => New<tk2dSprite>("Winner" + p + "P", result.ResultWindow).gameObject).ToArray();
+        Button<tk2dButton>("ResultTitleButton", result.ResultWindow);
+        result.ResultWindow.SetActive(false);
         BallControlUIMaster panel = ShotPanel();
 
         GameObject spare = Obj("ActiveFalseBalls");
@@ -316,7 +322,7 @@ public static class Scenes
         gm.WhiteBallDummy.AddComponent<Splitemove>().enabled = false;
         gm.dummyHit = gm.WhiteBallDummy.AddComponent<DummyHit>();
         gm.dummyHit.GameMaster = gm;
-        gm.OKButton_SpriteMaster = Obj("OKButton_SpriteMaster");
+        gm.OKButton_SpriteMaster = Obj("OKButton_SpriteMaster", gm.gameObject);
         gm.OKButton_SpriteMaster.AddComponent<BallSetButtonMove>().DummySetBall = gm.WhiteBallDummy;
         gm.OKButton = Obj("OKButton", gm.OKButton_SpriteMaster);
         gm.OKButton.AddComponent<tk2dButton>();
@@ -330,10 +336,10 @@ public static class Scenes
         gm.SetBallPosObj = Obj("SetBallPosObj", gm.StraightLineSetPosMaster, 0, 20, -120);
 
         // CPU opponent and its ray probe.
-        RayScan scan = Main<RayScan>("RayScan");
+        RayScan scan = Single<RayScan>("RayScan");
         scan.GameMaster = gm;
-        scan.gunObj = new[] { Obj("Gun0", scan.gameObject, 0, 20, 0).transform, Obj("Gun1", scan.gameObject, -20, 20, 0).transform, Obj("Gun2", scan.gameObject, 20, 20, 0).transform };
-        scan.SetHolecheckGun = new[] { Obj("HoleGun0", scan.gameObject, -15, 20, 0).transform, Obj("HoleGun1", scan.gameObject, 15, 20, 0).transform };
+        scan.gunObj = new[] { Obj("Gun0", scan.gameObject, 0).transform, Obj("Gun1", scan.gameObject, -20).transform, Obj("Gun2", scan.gameObject, 20).transform };
+        scan.SetHolecheckGun = new[] { Obj("HoleGun0", scan.gameObject, -15).transform, Obj("HoleGun1", scan.gameObject, 15).transform };
         scan.mask = (1 << BallLayer) | (1 << WallLayer);
         scan.SetHolecheckMask_HoleMask = 1 << HoleCheckLayer;
         scan.SetHolecheckMask_BallMask = 1 << BallLayer;
@@ -367,7 +373,7 @@ public static class Scenes
         eight.TouchManager = touchSet;
         eight.EightBallTargetMaercer = markers;
         groups.GameMaster = gm;
-        BallSetSearch search = Main<BallSetSearch>("BallSetSearch");
+        BallSetSearch search = Single<BallSetSearch>("BallSetSearch");
         DummyHit eightProbe = New<DummyHit>("EightBallSetCollider");
         eightProbe.EightBallSet = true;
         eightProbe.GameMaster = gm;
@@ -412,10 +418,10 @@ public static class Scenes
     static void Select()
     {
         Common();
-        ChallengeSelectManager manager = Main<ChallengeSelectManager>("ChallengeSelectManager");
+        ChallengeSelectManager manager = Single<ChallengeSelectManager>("ChallengeSelectManager");
         manager.stageNoList = Enumerable.Range(0, 99).ToArray();
         manager.areaDistance = 720;
-        ScrollManager scroll = Main<ScrollManager>("ScrollStrip");
+        ScrollManager scroll = Single<ScrollManager>("ScrollStrip");
         scroll.mAutoScrollAnchor = Enumerable.Range(0, manager.challengeList.Length).Select(a => new Vector3(-720 * a, 0, 0)).ToArray();
         manager.scrollObj = scroll;
         manager.ArrowButton_Button = new[] { Button<tk2dButton>("BackArrow", manager.gameObject, -300), Button<tk2dButton>("NextArrow", manager.gameObject, 300) };
@@ -494,13 +500,13 @@ public static class Scenes
     {
         Common();
         Table("Hole5");
-        ChallengeProduction production = Main<ChallengeProduction>("GameMaster");
+        ChallengeProduction production = Single<ChallengeProduction>("GameMaster");
         GameObject game = Obj("Game");
-        Pausable pause = Main<Pausable>("Pausable", game);
-        ChallengeMaster master = Main<ChallengeMaster>("ChallengeMaster", game);
-        ChallengeRules rules = Main<ChallengeRules>("ChallengeRules", game);
+        Pausable pause = Single<Pausable>("Pausable", game);
+        ChallengeMaster master = Single<ChallengeMaster>("ChallengeMaster", game);
+        ChallengeRules rules = Single<ChallengeRules>("ChallengeRules", game);
         BallControlUIMaster panel = ShotPanel();
-        SettingChallengeMode setting = Main<SettingChallengeMode>("SettingChallengeMode");
+        SettingChallengeMode setting = Single<SettingChallengeMode>("SettingChallengeMode");
         setting.BallControlUIMaster = panel;
 
         GameObject touchSet = Obj("TouchManager", game);
@@ -525,6 +531,7 @@ public static class Scenes
         {
             var stage = Stages[s % Stages.Length];
             GameObject root = Obj("StageObj" + (s + 1), game);
+            setting.StageObj[s] = root;
             ChallengeRules rule = root.AddComponent<ChallengeRules>();
             rule.enabled = false;
             rule.JudgeType = stage.judge;
@@ -571,6 +578,7 @@ public static class Scenes
         production.ResultWindowResize = New<WindowRoteReSize>("ResultWindowResize");
         production.ResultWindowResize.enabled = false;
         production.GameStertAnim = New<MultipleAchAnim>("GameStartAnim");
+        Set(production, "WhiteBallTextures", new Material[3]);
 
         GameObject result = Obj("ResultWindowUI");
         ChallengeResultWindowAnimMaster window = result.AddComponent<ChallengeResultWindowAnimMaster>();

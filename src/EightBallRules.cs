@@ -233,7 +233,12 @@ public class EightBallRules : MonoBehaviour {
 				GameState = 4;
 			}else{
 				ProductionFlg = false;
-				GameMaster.WhiteBallRelocation();
+				// The CPU places the cue ball itself, as in nine-ball.
+				if(GameMaster.CPUModeFlg && GameMaster.CurrentPlayer == 2){
+					GameMaster.WhiteBallRelocation_AI();
+				}else{
+					GameMaster.WhiteBallRelocation();
+				}
 			}
 			break;	
 		}

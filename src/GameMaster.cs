@@ -13,8 +13,8 @@ public class GameMaster : MonoBehaviour {
 	public bool ShotChanceFlg = true;
 	public string YoungNumberObjNameLog;
 	public string NextYoungNumberObjNameLog;
-	public int[] FoulCount = new int[3];
-	public int[] RackCount = new int[3];
+	public int[] FoulCount = new int[4];
+	public int[] RackCount = new int[4];
 	public int NotLifeObjNumberLog;
 	public BallTouchManager BallTouchManager;
 	public bool GameStartFlg;

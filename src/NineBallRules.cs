@@ -186,9 +186,9 @@ public class NineBallRules : MonoBehaviour {
 				StateStep = 1;
 				break;
 			case 1:
-				// Places the nine ball only while the flag is still false, so it takes the probe
-				// position on the next tick.
-				if (BallGroundOKFlg == false){
+				// Places the nine ball once NineBallSet reports that the probe has settled on a free
+				// spot.
+				if (BallGroundOKFlg == true){
 					this.GameMaster.BallManager[9].StopBall = true;
 					this.GameMaster.BallManager[9].LifeFlg = true;
 					this.GameMaster.BallObj[9].rigidbody.velocity = new Vector3(0f,0f,0f);

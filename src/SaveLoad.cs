@@ -14,7 +14,7 @@ public static class SaveLoad {
 		public int shotType;
 		public bool productionSkip;
 		public int selectedArrayNum;
-		public int selectedStage;								//1から数えるステージ番号
+		public int selectedStage = 1;							//1から数えるステージ番号 (選ぶ前は1)
 		public bool nextButton;
 	}
 

@@ -56,6 +56,7 @@ namespace UnityEngine
             this.name = name;
             transform = new Transform();
             transform.gameObject = this;
+            transform.name = name;
             components.Add(transform);
             Engine.objects.Add(this);
         }
