@@ -48,7 +48,8 @@ public static class Program
             case "press": Input.SetMouseButton(true); break;
             case "release": Input.SetMouseButton(false); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
-            case "click": Click(Find(w[1]), w[2]); break;
+            case "click": Click(Find(w[1]), w[2], w.Length > 3 ? int.Parse(w[3]) : (object)null); break;
+            case "set": Set(w[1], w[2]); break;
             case "pocket": Pocket(Find(w[1]), w.Length > 2 ? Find(w[2]) : null); break;
             case "hit": Engine.Contact(Find(w[1]), Find(w[2])); break;
             case "show": Console.WriteLine(Show(w[1])); break;
@@ -73,7 +74,7 @@ public static class Program
     /// What a tk2dButton does when tapped: nothing while it is off or hidden; otherwise the message
     /// goes to the object, or to the nearest parent that has the method.
     /// </summary>
-    static void Click(GameObject target, string method)
+    static void Click(GameObject target, string method, object arg)
     {
         tk2dButton button = target.GetComponent<tk2dButton>();
         if (!target.activeInHierarchy || (button != null && !button.enabled))
@@ -84,7 +85,7 @@ public static class Program
         for (Transform t = target.transform; t != null; t = t.parent)
             if (t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && c.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null))
             {
-                t.gameObject.SendMessage(method);
+                t.gameObject.SendMessage(method, arg);
                 return;
             }
         Console.WriteLine("(nothing on " + target.name + " has " + method + ")");
@@ -100,8 +101,23 @@ public static class Program
         body.velocity = Vector3.zero;
     }
 
+    /// <summary>What the scene editor does: sets a field (a number, true/false or text).</summary>
+    static void Set(string path, string value)
+    {
+        int dot = path.LastIndexOf('.');
+        object target = Resolve(path.Substring(0, dot));
+        object old = Scene.Get(target, path.Substring(dot + 1));
+        object v = old is bool ? bool.Parse(value) : old is int ? int.Parse(value) : old is float ? F(value) : (object)value;
+        Scene.Set(target, path.Substring(dot + 1), v);
+    }
+
     /// <summary>OBJECT.Component.member, or OBJECT.member for the object's own (transform.position, ...).</summary>
     public static string Show(string path)
+    {
+        return path + " = " + Text(Resolve(path));
+    }
+
+    static object Resolve(string path)
     {
         string[] p = path.Split('.');
         object target = Find(p[0]);
@@ -110,7 +126,7 @@ public static class Program
         int i = 1;
         if (component != null) { target = component; i = 2; }
         for (; i < p.Length; i++) target = Scene.Get(target, p[i]);
-        return path + " = " + Text(target);
+        return target;
     }
 
     static string Text(object v)

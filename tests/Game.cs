@@ -37,4 +37,21 @@ public static class Game
     public static void Run(params string[] lines) { foreach (string l in lines) Program.Run(l); }
 
     public static T Get<T>(string objectName) where T : Component { return Scene.Named(objectName).GetComponent<T>(); }
+
+    /// <summary>Press at one screen point, drag to another, release: a touch shot or a placement.</summary>
+    public static void Drag(int x1, int y1, int x2, int y2)
+    {
+        Run("mouse " + x1 + " " + y1, "press", "frames 2", "mouse " + x2 + " " + y2, "frames 2", "release", "frames 3");
+    }
+
+    /// <summary>Runs frames until the condition holds; false if it never did.</summary>
+    public static bool Until(System.Func<bool> condition, int maxFrames = 1200)
+    {
+        for (int i = 0; i < maxFrames; i++)
+        {
+            if (condition()) return true;
+            Frames(1);
+        }
+        return condition();
+    }
 }
