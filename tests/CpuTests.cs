@@ -1,0 +1,85 @@
+using UnityEngine;
+using Xunit;
+
+public class CpuTests
+{
+    static GameMaster gm;
+    static NineBallRules rules;
+    static RayScan scan;
+
+    /// <summary>Against the CPU: player 1 misses legally, and the turn passes to the CPU.</summary>
+    static void CpuTurn(System.Action arrange = null)
+    {
+        Game.Start("NineBall", ("GameTypeNumber", 0), ("People", 1), ("CPUMode", 1));
+        gm = Game.Get<GameMaster>("GameMaster");
+        rules = Game.Get<NineBallRules>("NineBallRules");
+        scan = Game.Get<RayScan>("RayScan");
+        Assert.True(Game.Until(() => gm.ShotFlg && rules.GameState == 1 && !rules.ProductionFlg));
+        Scene.Named("Ball0").transform.position = new Vector3(0, 20, -361);
+        NineBallTests.ShootToward(Scene.Named("Ball1").transform.position, 110);
+        Game.Run("hit Ball0 Ball1", "hit Ball1 WallTop");
+        Assert.True(Game.Until(() => gm.CurrentPlayer == 2));
+        arrange?.Invoke();
+    }
+
+    [Fact]
+    public void CpuShootsOnItsTurnLikeATouchShot()
+    {
+        CpuTurn();
+        Game.Frames(1);
+        Assert.True(Game.Get<NineBall_AI>("NineBall_AI").enabled);
+        Assert.False(Scene.Named("BallTouchManager").activeSelf);
+        Assert.True(Game.Until(() => gm.BallTouchManager.ShotNumber == 2));
+        Game.Frames(2);
+        Assert.False(gm.BallTouchManager.RealLaunchTiming);
+        Assert.False(rules.JudgmentStopFlg);
+        Vector3 v = Scene.Named("Ball0").rigidbody.velocity;
+        Vector3 toTarget = Scene.Named("Ball1").transform.position - Scene.Named("Ball0").transform.position;
+        Assert.True(Vector3.Dot(v.normalized, toTarget.normalized) > 0.9f);
+        // The CPU's miss is judged like any other: a foul gives player 1 ball in hand.
+        Assert.True(Game.Until(() => gm.CurrentPlayer == 1 && rules.GameState == 0));
+        Assert.Equal(1, gm.FoulCount[1]);
+    }
+
+    [Fact]
+    public void ClearLineIsShotStraightAndABlockedOneBySearchingARoute()
+    {
+        CpuTurn(() =>
+        {
+            Scene.Named("Ball0").transform.position = new Vector3(0, 20, -100);
+            Scene.Named("Ball1").transform.position = new Vector3(0, 20, 200);
+        });
+        Assert.True(Game.Until(() => gm.BallTouchManager.ShotNumber == 2));
+        Assert.False(scan.Obstacle);
+        Assert.False(scan.SearchComplete);
+
+        CpuTurn(() =>
+        {
+            Scene.Named("Ball0").transform.position = new Vector3(0, 20, -100);
+            Scene.Named("Ball1").transform.position = new Vector3(0, 20, 200);
+            Scene.Named("Ball2").transform.position = new Vector3(0, 20, 50);
+        });
+        Assert.True(Game.Until(() => gm.BallTouchManager.ShotNumber == 2, 1500));
+        Assert.True(scan.Obstacle);
+        Assert.True(scan.SearchComplete);
+    }
+
+    [Fact]
+    public void CpuPlacesTheCueBallAfterTheHumansFoul()
+    {
+        Game.Start("NineBall", ("GameTypeNumber", 0), ("People", 1), ("CPUMode", 1));
+        gm = Game.Get<GameMaster>("GameMaster");
+        rules = Game.Get<NineBallRules>("NineBallRules");
+        Assert.True(Game.Until(() => gm.ShotFlg && rules.GameState == 1 && !rules.ProductionFlg));
+        NineBallTests.ShootToward(Scene.Named("Ball1").transform.position, 110);
+        Game.Run("pocket Ball0 Hole1");
+        Assert.True(Game.Until(() => gm.WhiteBallDummy.activeSelf));
+        Assert.Equal(2, gm.CurrentPlayer);
+        Assert.True(Game.Until(() => Scene.Named("Ball0").activeSelf, 600));
+        Assert.Equal(1, rules.GameState);
+        Vector3 placed = Scene.Named("Ball0").transform.position;
+        foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 })
+            Assert.True(Vector3.Distance(placed, Scene.Named("Ball" + i).transform.position) > 50);
+        Assert.True(Game.Until(() => gm.BallTouchManager.ShotNumber == 2));
+    }
+}
