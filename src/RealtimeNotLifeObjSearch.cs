@@ -14,6 +14,7 @@ public class RealtimeNotLifeObjSearch : MonoBehaviour {
 	public bool OutRangePocketIn;								//相手のグループを落とした
 	public List<GameObject> PocketInLog = new List<GameObject>();	//このショットで落ちた順
 	private List<GameObject> DeadLog = new List<GameObject>();		//落ちたのを確認済み
+	private bool Started;										//最初から使わないボールは記録しない
 
 	void Update () {
 		for (int i = 1; i < GameMaster.BallObj.Length; i++) {
@@ -22,10 +23,13 @@ public class RealtimeNotLifeObjSearch : MonoBehaviour {
 				DeadLog.Remove(ball);
 			} else if (i != 8 && !DeadLog.Contains(ball)) {
 				DeadLog.Add(ball);
-				PocketInLog.Add(ball);
-				Classify(i);
+				if (Started) {
+					PocketInLog.Add(ball);
+					Classify(i);
+				}
 			}
 		}
+		Started = true;
 	}
 
 	private void Classify (int number) {

@@ -18,7 +18,9 @@ public class NineBallTests
     public static void ShootToward(Vector3 target, float length = 180)
     {
         Vector3 cue = Scene.Named("Ball0").transform.position;
-        Vector3 dir = (target - cue).normalized;
+        Vector3 dir = target - cue;
+        dir.y = 0;
+        dir = dir.normalized;
         int x = (int)(cue.x + 360), y = (int)(cue.z + 640);
         Game.Drag(x, y, x - (int)(dir.x * length), y - (int)(dir.z * length));
     }
