@@ -135,13 +135,14 @@ public static class Scenes
     static void BallControlHelp(BallControlHelpWindowMaster help)
     {
         // Ten entries: the nine spin types and the jump button (9).
-        help.TheAimSpriteObj = Enumerable.Range(0, 10).Select(i => Button<tk2dSprite>("HelpAim" + i, help.gameObject).gameObject).ToArray();
-        help.HelpPage = Enumerable.Range(0, 10).Select(i => New<tk2dSprite>("HelpPage" + i, help.gameObject).gameObject).ToArray();
+        help.HelpPage = Enumerable.Range(0, 10).Select(i => New<tk2dSprite>("BallHelpPage" + i, help.gameObject).gameObject).ToArray();
+        help.TheAimSpriteObj = new GameObject[10];
         for (int i = 0; i < 10; i++)
         {
-            HelpBallGyroSet set = help.TheAimSpriteObj[i].AddComponent<HelpBallGyroSet>();
+            HelpBallGyroSet set = Button<HelpBallGyroSet>("HelpGyro" + i, help.gameObject);
             set.BallControlHelpWindowMaster = help;
             set.ThisGyro = i;
+            help.TheAimSpriteObj[i] = i == 9 ? set.gameObject : New<tk2dSprite>("HelpAim" + i, help.gameObject).gameObject;
         }
     }
 
@@ -226,6 +227,8 @@ public static class Scenes
         rote.ShotBall = cueBall;
         rote.TouchManager = touch;
         GuidManager guide = New<GuidManager>("GuidLine", arrow);
+        // The arrow turns with the drag; the guide line looks the other way, where the ball goes.
+        guide.transform.localEulerAngles = new Vector3(0, 180, 0);
         guide.gameObject.AddComponent<LineRenderer>();
         guide.ShotBall = cueBall;
         guide.TouchManager = touch;
@@ -250,7 +253,7 @@ public static class Scenes
         panel.WindowMovePosStart_OnScreen = Obj("PanelOnScreen", null, 250, -300);
         panel.Splitemove = New<Splitemove>("BallControlWindow", panel.gameObject, 600, -300);
         panel.Splitemove.target = panel.WindowMovePos_OffScreen;
-        panel.ButtonSpriteChange = Button<ButtonSpriteChange>("GyroButton", null, 300, -550);
+        panel.ButtonSpriteChange = Button<ButtonSpriteChange>("GyroButton", panel.gameObject, 300, -550);
         panel.ButtonSpriteChange.ButtonSprite = panel.ButtonSpriteChange.GetComponent<tk2dSprite>();
         panel.ButtonSpriteChange.OnSprite = "button_ballControlON";
         panel.ButtonSpriteChange.OffSprite = "button_ballControlOFF";
@@ -260,11 +263,12 @@ public static class Scenes
         panel.TheAimSpriteObj_Mini = new GameObject[10];
         for (int i = 0; i < 10; i++)
         {
+            // Buttons 0-8 choose a spin and light its aim sprite; 9, the jump button, is its own sprite.
             BallGyroSet set = Button<BallGyroSet>("Gyro" + i, panel.Splitemove.gameObject);
             set.BallControlUIMaster = panel;
             set.ThisGyro = i;
-            panel.TheAimSpriteObj[i] = set.gameObject;
-            panel.TheAimSpriteObj_Mini[i] = Obj("GyroMini" + i, panel.gameObject);
+            panel.TheAimSpriteObj[i] = i == 9 ? set.gameObject : New<tk2dSprite>("Aim" + i, panel.Splitemove.gameObject).gameObject;
+            panel.TheAimSpriteObj_Mini[i] = Obj("AimMini" + i, panel.gameObject);
         }
         return panel;
     }
