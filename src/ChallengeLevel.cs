@@ -13,7 +13,7 @@ public class ChallengeLevel : MonoBehaviour {
 	public GameObject LockImage;								//ロック中の鍵
 	public tk2dButton[] StageButton;
 
-	void Start () {
+	void Update () {
 		ShowLock(!SaveLoad.data.stageData.areaReleaseFlag[AreaNo]);
 	}
 
@@ -46,13 +46,13 @@ public class ChallengeLevel : MonoBehaviour {
 	public void UnlockArea () {
 		AreaRelease();
 		SaveLoad.Save();
-		ShowLock(false);
 	}
 
 	public void AreaRelease () {
 		SaveLoad.data.stageData.areaReleaseFlag[AreaNo] = true;
 	}
 
+	// A locked area shows its lock and its stage buttons do not answer.
 	private void ShowLock (bool locked) {
 		LockImage.SetActive(locked);
 		foreach (tk2dButton button in StageButton) {
