@@ -91,11 +91,12 @@ public static class Program
         Console.WriteLine("(nothing on " + target.name + " has " + method + ")");
     }
 
-    /// <summary>A ball drops: it enters the pocket's trigger, then falls below the table.</summary>
+    /// <summary>A ball drops: it enters the pocket's triggers, then falls below the table.</summary>
     static void Pocket(GameObject ball, GameObject pocket)
     {
         pocket = pocket ?? Scene.Named("Hole0");
-        Engine.Trigger(ball, pocket.GetComponent<Collider>());
+        foreach (Collider trigger in pocket.GetComponentsInChildren<Collider>(false))
+            if (trigger.isTrigger) Engine.Trigger(ball, trigger);
         Rigidbody body = ball.rigidbody;
         ball.transform.position = new Vector3(pocket.transform.position.x, -400, pocket.transform.position.z);
         body.velocity = Vector3.zero;

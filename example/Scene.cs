@@ -62,9 +62,13 @@ public static class Scene
         return null;
     }
 
+    /// <summary>The object of that name, an active one first; NAME#N is the Nth active one.</summary>
     public static GameObject Named(string name)
     {
-        return Engine.Objects.FirstOrDefault(o => o.name == name);
+        int hash = name.IndexOf('#');
+        if (hash > 0)
+            return Engine.Objects.Where(o => o.name == name.Substring(0, hash) && o.activeInHierarchy).Skip(int.Parse(name.Substring(hash + 1)) - 1).FirstOrDefault();
+        return Engine.Objects.Where(o => o.name == name).OrderBy(o => o.activeInHierarchy ? 0 : 1).FirstOrDefault();
     }
 
     /// <summary>

@@ -174,15 +174,22 @@ public static class Scenes
         for (int i = 0; i < 6; i++)
         {
             Vector3 p = PocketSpots[i];
-            holes[i] = Obj("Hole" + i, null, p.x, p.y, p.z, "Hole" + i == selectHole ? "SelectHole" : "Hole", HoleLayer);
-            SphereCollider trigger = holes[i].AddComponent<SphereCollider>();
-            trigger.radius = 40;
-            trigger.isTrigger = true;
+            holes[i] = Obj("Hole" + i, null, p.x, p.y, p.z, "Hole", HoleLayer);
+            Trigger(holes[i]);
+            // The chosen pocket holds a second trigger that tells it apart.
+            if (holes[i].name == selectHole) Trigger(Obj(selectHole + "Select", holes[i], p.x, p.y, p.z, "SelectHole", HoleLayer));
             Obj("Hole" + i + "_SetHolecheck", holes[i], p.x, 20, p.z);
             Obj("HoleCheck" + i, checks, p.x, 20, p.z, "HoleCheckColider", HoleCheckLayer).AddComponent<SphereCollider>().radius = 40;
         }
         checks.SetActive(false);
         return holes;
+    }
+
+    static void Trigger(GameObject pocket)
+    {
+        SphereCollider trigger = pocket.AddComponent<SphereCollider>();
+        trigger.radius = 40;
+        trigger.isTrigger = true;
     }
 
     static void Wall(string name, float x, float z, float sx, float sz)
@@ -512,10 +519,11 @@ public static class Scenes
         Common();
         Table("Hole5");
         ChallengeProduction production = Single<ChallengeProduction>("GameMaster");
-        GameObject game = Obj("Game");
-        Pausable pause = Single<Pausable>("Pausable", game);
-        ChallengeMaster master = Single<ChallengeMaster>("ChallengeMaster", game);
-        ChallengeRules rules = Single<ChallengeRules>("ChallengeRules", game);
+        // Pause stops what lies under Pausable: the balls and the touch input.
+        Pausable pause = Single<Pausable>("Pausable");
+        GameObject game = pause.gameObject;
+        ChallengeMaster master = Single<ChallengeMaster>("ChallengeMaster");
+        ChallengeRules rules = Single<ChallengeRules>("ChallengeRules");
         BallControlUIMaster panel = ShotPanel();
         SettingChallengeMode setting = Single<SettingChallengeMode>("SettingChallengeMode");
         setting.BallControlUIMaster = panel;
@@ -527,8 +535,11 @@ public static class Scenes
         master.BallTouchManager = touch;
         master.arrow = Named("Arrow");
         master.GuidLine = Named("GuidLine");
+        // The balls' names: a stage's red balls are the balls named like RedBall.
         master.RedBall = Obj("RedBall");
         master.BlackBall = Obj("BlackBall");
+        master.RedBall.SetActive(false);
+        master.BlackBall.SetActive(false);
         rules.ChallengeMaster = master;
         rules.ChallengeProduction = production;
         rules.BallTouchManager = touch;

@@ -15,9 +15,9 @@ public class NineBallTests
     }
 
     /// <summary>A touch shot from the cue ball toward a world point: press on the ball, drag away.</summary>
-    public static void ShootToward(Vector3 target, float length = 180)
+    public static void ShootToward(Vector3 target, float length = 180, string cueBall = "Ball0")
     {
-        Vector3 cue = Scene.Named("Ball0").transform.position;
+        Vector3 cue = Scene.Named(cueBall).transform.position;
         Vector3 dir = target - cue;
         dir.y = 0;
         dir = dir.normalized;
