@@ -144,6 +144,16 @@ public class ChallengeTests
     }
 
     [Fact]
+    public void TouchIsOffWhileTheShotTypePanelIsOpen()
+    {
+        Play(1);
+        Game.Run("click GyroButton MoveChange", "frames 2");
+        Assert.False(Scene.Named("TouchManager").activeSelf);
+        Game.Run("click GyroButton MoveChange", "frames 60");
+        Assert.True(Scene.Named("TouchManager").activeSelf);
+    }
+
+    [Fact]
     public void RetryReloadsTheStageWithoutTheIntro()
     {
         Play(1);

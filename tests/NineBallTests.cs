@@ -78,6 +78,9 @@ public class NineBallTests
         Game.Drag(360, 400, 400, 300);
         Game.Frames(2);
         Assert.True(gm.OKButton_SpriteMaster.activeSelf);
+        float alpha = Game.Get<tk2dSprite>("CursorAch.MySprite").color.a;
+        Game.Frames(3);
+        Assert.NotEqual(alpha, Game.Get<tk2dSprite>("CursorAch.MySprite").color.a);
         Game.Run("click OKButton BallReInstallationButtonOn", "frames 2");
         Assert.True(Scene.Named("Ball0").activeSelf);
         Assert.Equal(new Vector3(40, 7, -461), Scene.Named("Ball0").transform.position);

@@ -50,9 +50,12 @@ public class TitleTests
     {
         Game.Start("title");
         AdManager.Instance.requests.Clear();
-        Game.Run("click StartButton GameStart", "frames 40");
+        Game.Run("click StartButton GameStart");
+        Assert.True(Game.Get<PeopleSelectChangeMaster>("PeopleSelectChangeMaster").ChangeEnd);
+        Game.Run("frames 40");
         Assert.Equal("NineBall", Application.loadedLevelName);
         Assert.Equal("banner BOTTOM False", AdManager.Instance.requests[0]);
+        Assert.Equal(1, PlayerPrefs.GetInt("People", 0));
         Assert.Equal(1, PlayerPrefs.GetInt("CPUMode", 0));
         GameMaster gm = Game.Get<GameMaster>("GameMaster");
         Assert.True(gm.CPUModeFlg);
