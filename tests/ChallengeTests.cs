@@ -27,7 +27,7 @@ public class ChallengeTests
     static void Shot(params string[] events)
     {
         int shots = master.BallTouchManager.ShotNumber;
-        NineBallTests.ShootToward(Scene.Named("RedBall#1").transform.position, 180, "WhiteBall");
+        Game.ShootToward(Scene.Named("RedBall#1").transform.position, 180, "WhiteBall");
         Assert.Equal(shots + 1, master.BallTouchManager.ShotNumber);
         Game.Run(events);
         Assert.True(Game.Until(() => production.GameState >= 5 || (master.ShotFlg && rules.JudgmentStopFlg)));
@@ -128,7 +128,7 @@ public class ChallengeTests
     public void PauseFreezesPlayOnlyDuringPlay()
     {
         Play(1);
-        NineBallTests.ShootToward(Scene.Named("RedBall").transform.position, 180, "WhiteBall");
+        Game.ShootToward(Scene.Named("RedBall").transform.position, 180, "WhiteBall");
         Vector3 v = Scene.Named("WhiteBall").rigidbody.velocity;
         Game.Run("key Escape", "frames 2");
         Vector3 at = Scene.Named("WhiteBall").transform.position;

@@ -16,7 +16,7 @@ public class CpuTests
         scan = Game.Get<RayScan>("RayScan");
         Assert.True(Game.Until(() => gm.ShotFlg && rules.GameState == 1 && !rules.ProductionFlg));
         Scene.Named("Ball0").transform.position = new Vector3(0, 20, -361);
-        NineBallTests.ShootToward(Scene.Named("Ball1").transform.position, 110);
+        Game.ShootToward(Scene.Named("Ball1").transform.position, 110);
         Game.Run("hit Ball0 Ball1", "hit Ball1 WallTop");
         Assert.True(Game.Until(() => gm.CurrentPlayer == 2));
         arrange?.Invoke();
@@ -71,7 +71,7 @@ public class CpuTests
         gm = Game.Get<GameMaster>("GameMaster");
         rules = Game.Get<NineBallRules>("NineBallRules");
         Assert.True(Game.Until(() => gm.ShotFlg && rules.GameState == 1 && !rules.ProductionFlg));
-        NineBallTests.ShootToward(Scene.Named("Ball1").transform.position, 110);
+        Game.ShootToward(Scene.Named("Ball1").transform.position, 110);
         Game.Run("pocket Ball0 Hole1");
         Assert.True(Game.Until(() => gm.WhiteBallDummy.activeSelf));
         Assert.Equal(2, gm.CurrentPlayer);

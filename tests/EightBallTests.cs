@@ -21,7 +21,7 @@ public class EightBallTests
     /// <summary>A shot by the current player, then the contacts and drops the host reports.</summary>
     static void Shot(params string[] events)
     {
-        NineBallTests.ShootToward(Scene.Named("Ball1").transform.position, 120);
+        Game.ShootToward(Scene.Named("Ball1").transform.position, 120);
         Game.Run(events);
         Assert.True(Game.Until(() => !gm.ShotFlg, 10));
         Assert.True(Game.Until(() => rules.JudgmentStopFlg && ((gm.ShotFlg && !rules.ProductionFlg) || rules.GameState == 3)));

@@ -44,6 +44,17 @@ public static class Game
         Run("mouse " + x1 + " " + y1, "press", "frames 2", "mouse " + x2 + " " + y2, "frames 2", "release", "frames 3");
     }
 
+    /// <summary>A touch shot from the cue ball toward a world point: press on the ball, drag away.</summary>
+    public static void ShootToward(Vector3 target, float length = 180, string cueBall = "Ball0")
+    {
+        Vector3 cue = Scene.Named(cueBall).transform.position;
+        Vector3 dir = target - cue;
+        dir.y = 0;
+        dir = dir.normalized;
+        int x = (int)(cue.x + 360), y = (int)(cue.z + 640);
+        Drag(x, y, x - (int)(dir.x * length), y - (int)(dir.z * length));
+    }
+
     /// <summary>Runs frames until the condition holds; false if it never did.</summary>
     public static bool Until(System.Func<bool> condition, int maxFrames = 1200)
     {

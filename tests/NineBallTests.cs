@@ -14,17 +14,6 @@ public class NineBallTests
         Assert.True(Game.Until(() => gm.ShotFlg && rules.GameState == 1 && !rules.ProductionFlg));
     }
 
-    /// <summary>A touch shot from the cue ball toward a world point: press on the ball, drag away.</summary>
-    public static void ShootToward(Vector3 target, float length = 180, string cueBall = "Ball0")
-    {
-        Vector3 cue = Scene.Named(cueBall).transform.position;
-        Vector3 dir = target - cue;
-        dir.y = 0;
-        dir = dir.normalized;
-        int x = (int)(cue.x + 360), y = (int)(cue.z + 640);
-        Game.Drag(x, y, x - (int)(dir.x * length), y - (int)(dir.z * length));
-    }
-
     /// <summary>Waits for the judgement of the last shot and for the next shot to be allowed.</summary>
     static void Judged()
     {
@@ -38,7 +27,7 @@ public class NineBallTests
     {
         Match();
         GameObject one = Scene.Named("Ball1");
-        ShootToward(one.transform.position);
+        Game.ShootToward(one.transform.position);
         Assert.Equal(1, gm.BallTouchManager.ShotNumber);
         Assert.True(Scene.Named("Ball0").rigidbody.velocity.magnitude > 100);
         Game.Run("hit Ball0 Ball1", "pocket Ball1 Hole4");
@@ -53,7 +42,7 @@ public class NineBallTests
     public void LegalMissWithACushionChangesPlayer()
     {
         Match();
-        ShootToward(Scene.Named("Ball1").transform.position, 120);
+        Game.ShootToward(Scene.Named("Ball1").transform.position, 120);
         Game.Run("hit Ball0 Ball1", "hit Ball1 WallTop");
         Judged();
         Assert.Equal(2, gm.CurrentPlayer);
@@ -67,7 +56,7 @@ public class NineBallTests
     public void FoulGivesTheNextPlayerBallInHand(string contact)
     {
         Match();
-        ShootToward(Scene.Named("Ball1").transform.position, 120);
+        Game.ShootToward(Scene.Named("Ball1").transform.position, 120);
         Game.Run(contact);
         Judged();
         Assert.Equal(2, gm.CurrentPlayer);
@@ -91,7 +80,7 @@ public class NineBallTests
     public void PlacementOnABallKeepsTheOkButtonHidden()
     {
         Match();
-        ShootToward(Scene.Named("Ball1").transform.position, 120);
+        Game.ShootToward(Scene.Named("Ball1").transform.position, 120);
         Game.Run("pocket Ball0 Hole1");
         Judged();
         Vector3 one = Scene.Named("Ball1").transform.position;
@@ -114,7 +103,7 @@ public class NineBallTests
                 Game.Run("click OKButton BallReInstallationButtonOn", "frames 2");
                 Assert.True(Game.Until(() => gm.ShotFlg));
             }
-            ShootToward(Scene.Named("Ball1").transform.position, 120);
+            Game.ShootToward(Scene.Named("Ball1").transform.position, 120);
             Game.Run("pocket Ball0 Hole1");
             if (foul < 4) Judged();
         }
@@ -132,7 +121,7 @@ public class NineBallTests
     public void NineOnALegalShotWinsAndTheResultLeavesForTheTitle()
     {
         Match();
-        ShootToward(Scene.Named("Ball1").transform.position);
+        Game.ShootToward(Scene.Named("Ball1").transform.position);
         Game.Run("hit Ball0 Ball1", "pocket Ball9 Hole4");
         NineBallResultMaster result = Game.Get<NineBallResultMaster>("NineBallResultMaster");
         Assert.True(Game.Until(() => result.WinPlayer >= 0));
@@ -146,7 +135,7 @@ public class NineBallTests
     public void NinePocketedOnAFoulIsRespottedOnceTheProbeSettles()
     {
         Match();
-        ShootToward(Scene.Named("Ball1").transform.position, 120);
+        Game.ShootToward(Scene.Named("Ball1").transform.position, 120);
         Game.Run("hit Ball0 Ball1", "pocket Ball9 Hole4", "pocket Ball0 Hole1");
         Assert.True(Game.Until(() => rules.GameState == 0 && Scene.Named("BallCollider").activeSelf));
         Assert.False(gm.BallManager[9].LifeFlg);

@@ -32,7 +32,7 @@ public class ShotPanelTests
     public void ChosenSpinIsKeptAndDrivesTheNextShot()
     {
         BallControlUIMaster panel = NineBallReady();
-        NineBallTests.ShootToward(new Vector3(0, 20, 0), 150);
+        Game.ShootToward(new Vector3(0, 20, 0), 150);
         float normal = Scene.Named("Ball0").rigidbody.velocity.magnitude;
 
         panel = NineBallReady();
@@ -40,7 +40,7 @@ public class ShotPanelTests
         Assert.Equal(3, SaveLoad.data.tempData.shotType);
         Assert.True(Scene.Named("Aim3").activeSelf);
         Assert.False(Scene.Named("Aim0").activeSelf);
-        NineBallTests.ShootToward(new Vector3(0, 20, 0), 150);
+        Game.ShootToward(new Vector3(0, 20, 0), 150);
         Assert.Equal(BallShot.ShotType.PUSH_SHOT, Game.Get<BallShot>("Ball0").shotType);
         Assert.Equal(normal * 12.1f * 1.2f / (15.4f * 1.14f), Scene.Named("Ball0").rigidbody.velocity.magnitude, 0);
     }
