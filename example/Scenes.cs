@@ -25,7 +25,7 @@ public static class Scenes
         }
         FillAll();
         foreach (GameObject go in Engine.Objects.ToList())
-            if ((go.GetComponent<AchSpriteAnim>() != null || go.GetComponent<MultipleAchAnim>() != null) && go.GetComponent<AudioSource>() == null)
+            if (go.GetComponent<AchSpriteAnim>() != null && go.GetComponent<AudioSource>() == null)
                 go.AddComponent<AudioSource>();
         Engine.EndLoad();
     }

@@ -1,70 +1,32 @@
 using UnityEngine;
 
 /// <summary>
-/// AchSpriteAnim over several sprites and texts: fades them in, holds while playing SE once, fades
-/// out, then disables itself. ProcessingCompletion stays true until the next Initialization.
+/// AchSpriteAnim over several sprites and texts: AchSpriteAnim fades its sprite in, holds while
+/// playing SE once and fades out; the other sprites and texts follow its alpha. ProcessingCompletion
+/// is AchSpriteAnim's, so it stays true until the next Initialization.
 /// </summary>
 public class MultipleAchAnim : MonoBehaviour {
+	public AchSpriteAnim AchSpriteAnim;
 	public tk2dSprite[] AnimSprite;
 	public TextMesh[] AnimText;
-	public bool ProcessingCompletion;
-	private float Ach;
-	private float timer;
-	public float TimeLimit = 0.8f;
-	public float TransmissionRate = 0.15f;
-	public AudioClip SE;
-	public bool SeShot;
 
-	public int State = 3;//Initializationで0になり実行される。
-
-	void Update () {
-		switch (State) {
-		case 0:
-			SetAlpha(Ach);
-			Ach += TransmissionRate;
-			if (Ach >= 1.5f) {
-				State = 1;
-			}
-			break;
-		case 1:
-			timer = timer + Time.deltaTime;
-			if (!SeShot) {
-				audio.PlayOneShot(SE);
-				SeShot = true;
-			}
-			if (timer >= TimeLimit) {
-				State = 2;
-			}
-			break;
-		case 2:
-			SetAlpha(Ach);
-			Ach -= TransmissionRate;
-			if (Ach <= -1f) {
-				ProcessingCompletion = true;
-				State = 3;
-			}
-			break;
-		case 3:
-			gameObject.SetActive(false);
-			break;
-		}
+	public bool ProcessingCompletion {
+		get { return AchSpriteAnim.ProcessingCompletion; }
+		set { AchSpriteAnim.ProcessingCompletion = value; }
 	}
 
-	private void SetAlpha (float alpha) {
+	void Update () {
+		float Ach = AchSpriteAnim.MySprite.color.a;
 		for (int i = AnimSprite.Length; i > 0; i--) {
-			AnimSprite[i - 1].color = new Color(255, 255, 255, alpha);
+			AnimSprite[i - 1].color = new Color(255, 255, 255, Ach);
 		}
 		for (int i = AnimText.Length; i > 0; i--) {
-			AnimText[i - 1].color = new Color(255, 255, 255, alpha);
+			AnimText[i - 1].color = new Color(255, 255, 255, Ach);
 		}
 	}
 
 	public void Initialization () {
-		SeShot = false;
 		gameObject.SetActive(true);
-		Ach = 0;
-		timer = 0;
-		ProcessingCompletion = false;
-		State = 0;
+		AchSpriteAnim.Initialization();
 	}
 }
