@@ -70,7 +70,7 @@ public class TitleTests
         Game.Get<NewTitleMaster>("TitleMaster").Switch = false;
         Game.Run("click StartButton GameStart", "click NineBallStartButton GameStart", "frames 40");
         Assert.Equal("title", Application.loadedLevelName);
-        Assert.False(PlayerPrefs.HasKey("People"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("People", -1));
     }
 
     [Fact]

@@ -192,7 +192,6 @@ namespace UnityEngine
             if (co.stack.Count > 0) Engine.coroutines.Add(co);
             return co;
         }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
     }
 
     /// <summary>The host's side of the stand-in: runs frames and loads scenes.</summary>

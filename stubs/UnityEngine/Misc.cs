@@ -100,7 +100,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); Write(); }
         public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", CultureInfo.InvariantCulture); Write(); }
         public static void SetString(string key, string value) { Values[key] = value; Write(); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteAll() { Values.Clear(); Write(); }
         /// <summary>Host-side: every key and its value.</summary>
         public static IEnumerable<KeyValuePair<string, string>> All { get { return Values; } }
@@ -137,7 +136,6 @@ namespace UnityEngine
         }
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
         public static void LogWarning(object message) { Write("Warning: " + message); }
-        public static void LogError(object message) { Write("Error: " + message); }
         // Editor gizmos: nothing is drawn.
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
@@ -182,11 +180,9 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
-        public bool isPlaying { get; private set; }
         public readonly List<string> played = new List<string>();
         public void PlayOneShot(AudioClip clip) { played.Add(clip == null ? "(none)" : clip.name); }
-        public void Play() { isPlaying = clip != null; if (clip != null) played.Add(clip.name); }
-        public void Stop() { isPlaying = false; }
+        public void Play() { if (clip != null) played.Add(clip.name); }
     }
 
     public class Material : Object

@@ -14,7 +14,6 @@ namespace UnityEngine
         public Vector3 angularVelocity;
         public float mass = 1;
         public float drag;
-        public float angularDrag = 0.05f;
         public RigidbodyConstraints constraints;
         bool sleeping;
 
@@ -36,7 +35,6 @@ namespace UnityEngine
             transform.position += v * dt;
             float k = Math.Max(0f, 1f - drag * dt);
             velocity *= k;
-            angularVelocity *= Math.Max(0f, 1f - angularDrag * dt);
         }
     }
 
