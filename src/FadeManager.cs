@@ -6,7 +6,7 @@ using System.Collections;
 /// a fade runs is ignored, so a double tap loads once.
 /// </summary>
 public class FadeManager : SingletonMonoBehaviour<FadeManager> {
-	public float fadeAlpha;										//画面を覆う暗さ 0:透明 1:真っ黒
+	private float fadeAlpha;									//画面を覆う暗さ 0:透明 1:真っ黒
 	private bool isFading;
 
 	public void LoadLevel (string scene, float interval) {

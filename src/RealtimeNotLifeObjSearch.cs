@@ -12,7 +12,7 @@ public class RealtimeNotLifeObjSearch : MonoBehaviour {
 	public bool SetEnd;
 	public bool RangePocketIn;									//自分のグループを落とした
 	public bool OutRangePocketIn;								//相手のグループを落とした
-	public List<GameObject> PocketInLog = new List<GameObject>();	//このショットで落ちた順
+	private List<GameObject> PocketInLog = new List<GameObject>();	//このショットで落ちた順
 	private List<GameObject> DeadLog = new List<GameObject>();		//落ちたのを確認済み
 	private bool Started;										//最初から使わないボールは記録しない
 
