@@ -56,15 +56,16 @@ public class NineBall_AI : MonoBehaviour {
 			}
 			return;
 		}
-		if (AIState == 3 || !WaitingForShot()) {
-			return;
-		}
-		GameObject cueBall = GameMaster.BallObj[0];
 		GameObject target = Target;
 		if (target == null) {
 			return;
 		}
+		// Set before the wait: the CPU's ball-in-hand placement (GameMaster.WhiteBallRelocation_AI) scans toward it too.
 		RayScan.Target = target;
+		if (AIState == 3 || !WaitingForShot()) {
+			return;
+		}
+		GameObject cueBall = GameMaster.BallObj[0];
 		switch (AIState) {
 		case 0:
 			RayScan.StraightScan(cueBall);

@@ -30,12 +30,21 @@ public class CpuTests
         Assert.True(Game.Get<NineBall_AI>("NineBall_AI").enabled);
         Assert.False(Scene.Named("BallTouchManager").activeSelf);
         Assert.True(Game.Until(() => gm.BallTouchManager.ShotNumber == 2));
+        Vector3 cue = Scene.Named("Ball0").transform.position, one = Scene.Named("Ball1").transform.position;
         Game.Frames(2);
         Assert.False(gm.BallTouchManager.RealLaunchTiming);
         Assert.False(rules.JudgmentStopFlg);
-        Vector3 v = Scene.Named("Ball0").rigidbody.velocity;
-        Vector3 toTarget = Scene.Named("Ball1").transform.position - Scene.Named("Ball0").transform.position;
-        Assert.True(Vector3.Dot(v.normalized, toTarget.normalized) > 0.9f);
+        // Aimed at the ghost ball that sends the 1 to a pocket, not at the 1's centre.
+        Vector3 v = Scene.Named("Ball0").rigidbody.velocity.normalized;
+        Assert.True(Vector3.Dot(v, (one - cue).normalized) < 0.9995f);
+        Assert.Contains(gm.HoleAnchor, h =>
+        {
+            Vector3 toPocket = h.transform.position - one;
+            toPocket.y = 0;
+            Vector3 aim = one - toPocket.normalized * 50 - cue;
+            aim.y = 0;
+            return Vector3.Dot(v, aim.normalized) > 0.9999f;
+        });
         // The CPU's miss is judged like any other: a foul gives player 1 ball in hand.
         Assert.True(Game.Until(() => gm.CurrentPlayer == 1 && rules.GameState == 0));
         Assert.Equal(1, gm.FoulCount[1]);
@@ -62,6 +71,8 @@ public class CpuTests
         Assert.True(Game.Until(() => gm.BallTouchManager.ShotNumber == 2, 1500));
         Assert.True(scan.Obstacle);
         Assert.True(scan.SearchComplete);
+        // Around the 2 by the cushions: neither into it nor straight away from the 1.
+        Assert.InRange(Vector3.Dot(Scene.Named("Ball0").rigidbody.velocity.normalized, Vector3.forward), -0.99f, 0.99f);
     }
 
     [Fact]
@@ -75,11 +86,14 @@ public class CpuTests
         Game.Run("pocket Ball0 Hole1");
         Assert.True(Game.Until(() => gm.WhiteBallDummy.activeSelf));
         Assert.Equal(2, gm.CurrentPlayer);
+        // Spots with a straight line to the 1 rank above spots that are only legal.
+        Assert.True(Game.Until(() => gm.BallSetPoint_Point1.Count > 0, 300));
         Assert.True(Game.Until(() => Scene.Named("Ball0").activeSelf, 600));
         Assert.Equal(1, rules.GameState);
         Vector3 placed = Scene.Named("Ball0").transform.position;
         foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 })
             Assert.True(Vector3.Distance(placed, Scene.Named("Ball" + i).transform.position) > 50);
         Assert.True(Game.Until(() => gm.BallTouchManager.ShotNumber == 2));
+        Assert.False(Game.Get<RayScan>("RayScan").Obstacle);
     }
 }

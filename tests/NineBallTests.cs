@@ -131,16 +131,27 @@ public class NineBallTests
         Assert.Equal("title", Application.loadedLevelName);
     }
 
-    [Fact]
-    public void NinePocketedOnAFoulIsRespottedOnceTheProbeSettles()
+    [Theory]
+    [InlineData(false)]     // scratch: the spot is free
+    [InlineData(true)]      // the cue ball stops on the spot: the nine goes behind it and the rack
+    public void NinePocketedOnAFoulIsRespottedOnceTheProbeSettles(bool cueOnSpot)
     {
         Match();
         Game.ShootToward(Scene.Named("Ball1").transform.position, 120);
-        Game.Run("hit Ball0 Ball1", "pocket Ball9 Hole4", "pocket Ball0 Hole1");
+        Game.Run(cueOnSpot ? "hit Ball0 Ball2" : "hit Ball0 Ball1", "pocket Ball9 Hole4", cueOnSpot ? "frames 1" : "pocket Ball0 Hole1");
+        GameObject cue = Scene.Named("Ball0");
+        if (cueOnSpot)
+        {
+            cue.rigidbody.velocity = Vector3.zero;
+            cue.transform.position = new Vector3(10, 20, 380);
+        }
         Assert.True(Game.Until(() => rules.GameState == 0 && Scene.Named("BallCollider").activeSelf));
         Assert.False(gm.BallManager[9].LifeFlg);
         Assert.True(Game.Until(() => gm.BallManager[9].LifeFlg, 120));
-        Assert.Equal(new Vector3(0, 20, 396), Scene.Named("Ball9").transform.position);
+        Vector3 nine = Scene.Named("Ball9").transform.position;
+        if (!cueOnSpot) Assert.Equal(new Vector3(0, 20, 396), nine);
+        for (int i = 0; i < 9 && cueOnSpot; i++)
+            Assert.True(Vector3.Distance(nine, gm.BallObj[i].transform.position) >= 50);
         Assert.True(rules.BallGroundOKFlg);
     }
 }

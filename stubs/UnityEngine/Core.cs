@@ -213,6 +213,7 @@ namespace UnityEngine
             Time.time += deltaTime;
             Input.BeginFrame();
             foreach (Rigidbody body in Behaviours<Rigidbody>()) body.Integrate(deltaTime);
+            Physics.TriggerStay();
             foreach (Behaviour b in Behaviours<Behaviour>())
                 if (!b.started && b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) { b.started = true; Call(b, "Start"); }
             foreach (Behaviour b in Behaviours<Behaviour>())

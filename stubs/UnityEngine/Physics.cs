@@ -1,7 +1,8 @@
 // Stand-in for the Unity 4 engine (UnityEngine): rigid bodies that move by their velocity and slow
 // by drag, colliders, and raycasts against spheres and boxes. Contacts are not simulated: the host
-// sends them (Engine.Contact, Engine.Trigger).
+// sends them (Engine.Contact, Engine.Trigger); overlaps with a trigger send OnTriggerStay each frame.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -49,6 +50,9 @@ namespace UnityEngine
         public bool isTrigger;
         public PhysicMaterial material = new PhysicMaterial();
         internal virtual bool Hit(Ray ray, float max, out float dist, out Vector3 normal) { dist = 0; normal = Vector3.zero; return false; }
+        /// <summary>The point of the collider nearest to p (p itself when inside).</summary>
+        internal virtual Vector3 Nearest(Vector3 p) { return p; }
+        internal virtual bool Overlaps(Collider other) { return false; }
     }
 
     public class SphereCollider : Collider
@@ -56,10 +60,26 @@ namespace UnityEngine
         public float radius = 0.5f;
         public Vector3 center;
 
+        float WorldRadius
+        {
+            get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); }
+        }
+
+        internal override Vector3 Nearest(Vector3 p)
+        {
+            Vector3 c = transform.TransformPoint(center), d = p - c;
+            return d.magnitude <= WorldRadius ? p : c + d.normalized * WorldRadius;
+        }
+
+        internal override bool Overlaps(Collider other)
+        {
+            Vector3 c = transform.TransformPoint(center);
+            return Vector3.Distance(other.Nearest(c), c) < WorldRadius;
+        }
+
         internal override bool Hit(Ray ray, float max, out float dist, out Vector3 normal)
         {
-            Vector3 s = transform.lossyScale;
-            float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
+            float r = WorldRadius;
             Vector3 c = transform.TransformPoint(center);
             Vector3 oc = ray.origin - c;
             float b = Vector3.Dot(oc, ray.direction), q = oc.sqrMagnitude - r * r;
@@ -67,7 +87,7 @@ namespace UnityEngine
             float disc = b * b - q;
             if (disc < 0) return false;
             float t = -b - (float)Math.Sqrt(disc);
-            if (t < 0) { if (q <= 0) return false; t = 0; }
+            if (t < 0) return false;
             if (t > max) return false;
             dist = t;
             normal = (ray.GetPoint(t) - c).normalized;
@@ -80,6 +100,24 @@ namespace UnityEngine
     {
         public Vector3 size = Vector3.one;
         public Vector3 center;
+
+        Vector3 HalfSize
+        {
+            get { Vector3 h = Vector3.Scale(size, transform.lossyScale) * 0.5f; return new Vector3(Math.Abs(h.x), Math.Abs(h.y), Math.Abs(h.z)); }
+        }
+
+        internal override Vector3 Nearest(Vector3 p)
+        {
+            Vector3 c = transform.TransformPoint(center), h = HalfSize;
+            return new Vector3(Mathf.Clamp(p.x, c.x - h.x, c.x + h.x), Mathf.Clamp(p.y, c.y - h.y, c.y + h.y), Mathf.Clamp(p.z, c.z - h.z, c.z + h.z));
+        }
+
+        internal override bool Overlaps(Collider other)
+        {
+            if (!(other is BoxCollider box)) return other.Overlaps(this);
+            Vector3 d = transform.TransformPoint(center) - box.transform.TransformPoint(box.center), h = HalfSize + box.HalfSize;
+            return Math.Abs(d.x) < h.x && Math.Abs(d.y) < h.y && Math.Abs(d.z) < h.z;
+        }
 
         internal override bool Hit(Ray ray, float max, out float dist, out Vector3 normal)
         {
@@ -100,8 +138,10 @@ namespace UnityEngine
                 if (t2 < tmax) tmax = t2;
                 if (tmin > tmax) return false;
             }
+            // A ray that starts inside (or on) the box and leaves it is no hit, as in the engine.
+            if (axis < 0) return false;
             dist = tmin;
-            if (axis >= 0) normal = new Vector3(axis == 0 ? sign : 0, axis == 1 ? sign : 0, axis == 2 ? sign : 0);
+            normal = new Vector3(axis == 0 ? sign : 0, axis == 1 ? sign : 0, axis == 2 ? sign : 0);
             return true;
         }
     }
@@ -152,6 +192,19 @@ namespace UnityEngine
         { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
         { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
+
+        /// <summary>As the engine does each frame: OnTriggerStay to a trigger and to each solid collider that overlaps it.</summary>
+        internal static void TriggerStay()
+        {
+            Collider[] all = Engine.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled).ToArray();
+            foreach (Collider trigger in all.Where(c => c.isTrigger))
+                foreach (Collider other in all)
+                    if (!other.isTrigger && other.gameObject != trigger.gameObject && trigger.Overlaps(other))
+                    {
+                        trigger.gameObject.SendMessage("OnTriggerStay", other);
+                        other.gameObject.SendMessage("OnTriggerStay", trigger);
+                    }
+        }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
         {
