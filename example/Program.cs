@@ -71,7 +71,7 @@ public static class Program
     }
 
     /// <summary>
-    /// What a tk2dButton does when tapped: nothing while it is off or hidden; otherwise the message
+    /// What a tk2dButton does when tapped: nothing while it is off, hidden or off the screen; otherwise the message
     /// goes to the object, or to the nearest parent that has the method.
     /// </summary>
     static void Click(GameObject target, string method, object arg)
@@ -80,6 +80,12 @@ public static class Program
         if (!target.activeInHierarchy || (button != null && !button.enabled))
         {
             Console.WriteLine("(" + target.name + " is off)");
+            return;
+        }
+        // A tap lands on the screen (720 wide): a button slid out of view is not reached.
+        if (button != null && Mathf.Abs(target.transform.position.x - Camera.main.transform.position.x) > 360)
+        {
+            Console.WriteLine("(" + target.name + " is off the screen)");
             return;
         }
         for (Transform t = target.transform; t != null; t = t.parent)

@@ -590,7 +590,9 @@ public static class Scenes
         production.ArrowRote = Named("Arrow").GetComponent<ArrowRote>();
         production.GyroControlButton_ButtonSpriteChange = panel.ButtonSpriteChange;
         production.GyroControlWindowMove_Splitemove = panel.Splitemove;
-        production.UIButton = new[] { Button<tk2dButton>("PauseButton"), Button<tk2dButton>("ShotTypeButton"), Button<tk2dButton>("RetryButton") };
+        // The play buttons: pause, the shot-type panel's button and retry, each under its handler.
+        ChallengePauseState pauseState = New<ChallengePauseState>("ChallengePauseState");
+        production.UIButton = new[] { Button<tk2dButton>("PauseButton", pauseState.gameObject), panel.ButtonSpriteChange.GetComponent<tk2dButton>(), Button<tk2dButton>("RetryButton", master.gameObject) };
         production.pausable = pause;
         production.ResizeAnimation = New<ResizeAnimation>("RuleWindowResize");
         production.ResizeAnimation.WindowObj = Obj("RuleWindow", production.ResizeAnimation.gameObject);
@@ -602,7 +604,8 @@ public static class Scenes
         production.GameStertAnim = New<MultipleAchAnim>("GameStartAnim");
         Set(production, "WhiteBallTextures", new Material[3]);
 
-        GameObject result = Obj("ResultWindowUI");
+        // The result window's buttons reach ChallengeMaster's handlers; LINE and Twitter have none.
+        GameObject result = Obj("ResultWindowUI", master.gameObject);
         ChallengeResultWindowAnimMaster window = result.AddComponent<ChallengeResultWindowAnimMaster>();
         window.Pausable = pause;
         foreach (string part in new[] { "buttonMission", "buttonNext", "buttonLine", "buttonTwitter", "buttonRetry", "buttonTitle",
@@ -614,7 +617,6 @@ public static class Scenes
         production.ResultWindowUI = result;
         result.SetActive(false);
 
-        ChallengePauseState pauseState = New<ChallengePauseState>("ChallengePauseState");
         pauseState.ResultFade = Fade("PauseFade", 0.5f);
         pauseState.Pausable = pause;
         pauseState.cp = production;

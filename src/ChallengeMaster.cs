@@ -83,6 +83,33 @@ public class ChallengeMaster : MonoBehaviour {
 	
 	public void ChallengeAgain()
 	{
+		// Asks the reloaded scene to skip the intro production.
+		SaveLoad.data.tempData.productionSkip = true;
+		ChallengeLeave(Application.loadedLevelName);
+	}
+
+	// Next: the stage after the cleared one, with its intro (ChallengeRules sets nextButton on a clear).
+	public void ChallengeNext()
+	{
+		if(RetryButtonOn){ return; }	// a second tap while leaving would skip a stage
+		SaveLoad.data.tempData.selectedArrayNum++;
+		SaveLoad.data.tempData.selectedStage++;
+		ChallengeLeave(Application.loadedLevelName);
+	}
+
+	// Mission: back to the stage select screen.
+	public void ChallengeMission()
+	{
+		ChallengeLeave("Select");
+	}
+
+	public void ChallengeTitle()
+	{
+		ChallengeLeave("title");
+	}
+
+	private void ChallengeLeave(string level)
+	{
 		RetryButtonOn = true;
 		//-------------------
 		try{
@@ -94,9 +121,7 @@ public class ChallengeMaster : MonoBehaviour {
 		//-------------------
 		
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE( "se_ok" );
-		// Asks the reloaded scene to skip the intro production.
-		SaveLoad.data.tempData.productionSkip = true;
-		SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel(Application.loadedLevelName, 0.5f);
+		SingletonMonoBehaviour<FadeManager>.Instance.LoadLevel(level, 0.5f);
 	}
 	
 	//-----------------------

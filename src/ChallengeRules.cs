@@ -356,6 +356,9 @@ public class ChallengeRules : MonoBehaviour
                     int SelectedStage = SaveLoad.data.tempData.selectedStage - 1;
                     SaveLoad.data.stageData.stageClearFlag[SelectedStage] = true;
                     SaveLoad.Save();
+                    // Next plays the following stage if there is one and its area (nine stages each) is released.
+                    int NextArrayNum = SaveLoad.data.tempData.selectedArrayNum + 1;
+                    SaveLoad.data.tempData.nextButton = NextArrayNum < SaveLoad.data.stageData.stageClearFlag.Length && SaveLoad.data.stageData.areaReleaseFlag[NextArrayNum / 9];
                     Debug.Log("全て落とせた(クリア)");
                 }
                 else

@@ -40,7 +40,7 @@ public class ChallengeTests
     }
 
     [Fact]
-    public void ClearedStageIsSavedAndCountsOnTheSelectScreen()
+    public void ClearedStageIsSavedNextPlaysTheNextStageAndTheClearCounts()
     {
         Play(1);
         Assert.Equal(0, rules.JudgeType);
@@ -51,11 +51,25 @@ public class ChallengeTests
         Result(5);
         Assert.True(SaveLoad.data.stageData.stageClearFlag[0]);
         Game.Frames(200);
-        Assert.False(Game.Get<tk2dButton>("buttonNext").enabled);
         Assert.Equal(1, Game.Get<tk2dSprite>("textMissionClear").color.a, 2);
+        Game.Run("click buttonNext ChallengeNext", "frames 40");
+        Assert.True(Scene.Named("StageObj2").activeSelf);
+        Assert.True(Game.Get<ChallengeProduction>("GameMaster").GameState < 4);
         Game.Restart("Select");
         Game.Frames(2);
         Assert.Equal(1, Game.Get<ChallengeSelectManager>("ChallengeSelectManager").challengeList[0].clearCnt);
+    }
+
+    [Fact]
+    public void NextIsGreyedAfterAnAreasLastStageWhileTheNextAreaIsLocked()
+    {
+        Play(9);
+        Shot("pocket RedBall#1 Hole4", "pocket RedBall#2 Hole4");
+        Result(5);
+        Game.Run("frames 200", "click buttonNext ChallengeNext", "frames 40");
+        Assert.Equal("challenge", Application.loadedLevelName);
+        Assert.False(Game.Get<tk2dButton>("buttonNext").enabled);
+        Assert.Equal(9, SaveLoad.data.tempData.selectedStage);
     }
 
     [Fact]
@@ -149,7 +163,10 @@ public class ChallengeTests
         Play(1);
         Game.Run("click GyroButton MoveChange", "frames 2");
         Assert.False(Scene.Named("TouchManager").activeSelf);
+        // The button is off while the panel is out; the panel goes back by itself.
         Game.Run("click GyroButton MoveChange", "frames 60");
+        Assert.False(Scene.Named("TouchManager").activeSelf);
+        Game.Frames(240);
         Assert.True(Scene.Named("TouchManager").activeSelf);
     }
 
@@ -160,9 +177,9 @@ public class ChallengeTests
         Shot("pocket WhiteBall Hole1");
         Result(6);
         Assert.False(Scene.Named("Pausable").activeSelf);
-        Game.Run("key Escape", "frames 1");
+        Game.Run("key Escape", "frames 60");
         Assert.False(Scene.Named("PauseWindow").activeSelf);
-        Game.Run("click ChallengeMaster ChallengeAgain", "frames 40");
+        Game.Run("click buttonRetry ChallengeAgain", "frames 40");
         production = Game.Get<ChallengeProduction>("GameMaster");
         Assert.Equal("challenge", Application.loadedLevelName);
         Assert.Equal(4, production.GameState);
