@@ -61,9 +61,13 @@ public static class Scenes
         title.BuckButtonEndPos = Obj("BuckButtonEndPos", null, -300, -500);
         title.SelectWindowMove = New<Splitemove>("SelectWindow", null, 0, -800);
         title.SelectWindowMove.target = title.TitleButtonStartPos;
-        title.BuckButtonMove = New<Splitemove>("BuckButton", null, -300, -800);
+        // The menu buttons open the select window, the back button closes it (click ... SelectWindowMoveUpDown 0 or 1);
+        // the back button is the seventh entry of MenuButton, so it follows Switch as they do.
+        title.BuckButtonMove = Button<Splitemove>("BuckButton", title.gameObject, -300, -800);
         title.BuckButtonMove.target = title.BuckButtonStartPos;
-        for (int i = 0; i < title.MenuButton.Length; i++) title.MenuButton[i] = Button<tk2dButton>("MenuButton" + i, null, 0, 200 - i * 100);
+        title.MenuButton = new tk2dButton[7];
+        for (int i = 0; i < 6; i++) title.MenuButton[i] = Button<tk2dButton>("MenuButton" + i, title.gameObject, 0, 200 - i * 100);
+        title.MenuButton[6] = title.BuckButtonMove.GetComponent<tk2dButton>();
 
         // The start handlers: DataSave, and the older NineBallDataSave with its own selectors.
         DataSave data = Button<DataSave>("StartButton", null, 0, -400);
@@ -82,20 +86,50 @@ public static class Scenes
         bgm.BgmSlider = Slider("BgmSlider", "BgmVolume", 600, false);
         bgm.SeSlider = Slider("SeSlider", "SeVolume", 500, true);
         bgm.bgm = New<AudioSource>("TitleBgm", bgm.gameObject);
+        bgm.bgm.clip = Clips("Billiards9_BGM_Menu_0")[0];
+        bgm.bgm.loop = true;
+        bgm.bgm.playOnAwake = true;
         bgm.Se = New<AudioSource>("TitleSe", bgm.gameObject);
         bgm.Se.clip = Clips("se_ok")[0];
 
-        // Menu decorations that fade and scale by their distance from the centre of the window.
-        GameObject centre = Obj("MenuCentre", null, 0, 0);
-        New<ScrollSizeAnim>("MenuSizeAnim", title.MenuButton[0].gameObject).OriginPosObj = centre;
-        New<ScrollAchAnim>("MenuAchAnim", title.MenuButton[1].gameObject).OriginPosObj = centre;
-        MasterScrollAchAnim master = New<MasterScrollAchAnim>("MenuMasterAchAnim", title.MenuButton[2].gameObject);
-        master.OriginPosObj = centre;
-        master.MasterObject = title.MenuButton[2].gameObject;
-        New<MultipleScrollAchAnim>("MenuMultipleAchAnim", title.MenuButton[3].gameObject).OriginPosObj = centre;
+        // Selector items scale and fade by their distance from the selector's centre: the people
+        // items themselves, the design items with their labels, and a label over each cue-ball item.
+        GameObject centre = Centre(old.NumberOfPeopleButton);
+        foreach (tk2dSprite item in old.NumberOfPeopleButton.Sprites)
+        {
+            ScrollSizeAnim size = item.gameObject.AddComponent<ScrollSizeAnim>();
+            size.OriginPosObj = centre;
+            size.Percentage = 400;
+            ScrollAchAnim fade = item.gameObject.AddComponent<ScrollAchAnim>();
+            fade.OriginPosObj = centre;
+            fade.TargetSprite = item;
+            fade.Percentage = 400;
+        }
+        centre = Centre(old.DesignButton);
+        foreach (tk2dSprite item in old.DesignButton.Sprites)
+        {
+            MultipleScrollAchAnim fade = item.gameObject.AddComponent<MultipleScrollAchAnim>();
+            fade.OriginPosObj = centre;
+            fade.AnimSprite = new[] { item };
+            fade.AnimText = new[] { New<TextMesh>(item.name + "Label", item.gameObject, item.transform.position.x, item.transform.position.y) };
+            fade.Percentage = 400;
+        }
+        ScrollMaster_ButtleSetting whiteBall = Named("WhiteBallSelect").GetComponent<ScrollMaster_ButtleSetting>();
+        centre = Centre(whiteBall);
+        foreach (tk2dSprite item in whiteBall.Sprites)
+        {
+            MasterScrollAchAnim fade = New<MasterScrollAchAnim>(item.name + "Label", item.gameObject, item.transform.position.x, item.transform.position.y + 60);
+            fade.TargetSprite = fade.gameObject.AddComponent<tk2dSprite>();
+            fade.OriginPosObj = centre;
+            fade.MasterObject = item.gameObject;
+            fade.Percentage = 400;
+        }
+        // Fades in as the title opens, then turns its button on.
         ButtonAchAnim fadeIn = title.MenuButton[4].gameObject.AddComponent<ButtonAchAnim>();
         fadeIn.tk2dButton = title.MenuButton[4];
         fadeIn.tk2dSprite = title.MenuButton[4].GetComponent<tk2dSprite>();
+        fadeIn.tk2dSprite.color = new Color(1, 1, 1, 0);
+        fadeIn.AnimState = 1;
         New<PeopleSelectChangeMaster>("PeopleSelectChangeMaster");
         New<ModeSerect>("ModeSerect");
         New<ButtonCersol>("ButtonCersol");
@@ -103,6 +137,12 @@ public static class Scenes
         New<BallControlHelpWindowMaster>("BallControlHelpWindow");
         data.PeopleSelectChangeMaster = Named("PeopleSelectChangeMaster").GetComponent<PeopleSelectChangeMaster>();
         BallControlHelp(Named("BallControlHelpWindow").GetComponent<BallControlHelpWindowMaster>());
+    }
+
+    /// <summary>The fixed point a selector's chosen item stops on.</summary>
+    static GameObject Centre(ScrollMaster_ButtleSetting selector)
+    {
+        return Obj(selector.name + "Centre", null, 0, selector.transform.position.y);
     }
 
     static T Selector<T>(string name, string saveName, int count, float y) where T : ScrollMaster_ButtleSetting, new()
@@ -136,6 +176,8 @@ public static class Scenes
     {
         // Ten entries: the nine spin types and the jump button (9).
         help.HelpPage = Enumerable.Range(0, 10).Select(i => New<tk2dSprite>("BallHelpPage" + i, help.gameObject).gameObject).ToArray();
+        // Only the first page shows until a type is chosen.
+        for (int i = 1; i < 10; i++) help.HelpPage[i].GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
         help.TheAimSpriteObj = new GameObject[10];
         for (int i = 0; i < 10; i++)
         {
@@ -315,7 +357,6 @@ public static class Scenes
         gm.stageColor = new[] { new Color(0, 0.6f, 0.3f, 1), new Color(0, 0.3f, 0.6f, 1), new Color(0.6f, 0, 0.2f, 1) };
         gm.stageColor_CPU = new[] { new Color(0.8f, 0.2f, 0.2f, 1), new Color(0.8f, 0.4f, 0.1f, 1), new Color(0.5f, 0.1f, 0.5f, 1) };
         gm.FloorColor = new[] { Color.white, Color.white, Color.white };
-        Set(gm, "TargetMarker_EightBall", Enumerable.Range(1, 7).Select(i => New<tk2dSprite>("TargetMarker" + i)).ToArray());
 
         GameObject touchSet = Obj("TouchManager");
         BallTouchManager touch = ShotSet(gm.BallObj[0], touchSet, panel);
@@ -392,7 +433,10 @@ public static class Scenes
         search.DummyHit = eightProbe;
         Set(search, "SetPos", Enumerable.Range(0, 122).Select(i => Obj("SetPos" + i, null, -300 + 50 * (i % 13), 20, 396 - 50 * (i / 13)).transform).ToArray());
         markers.GameMaster = gm;
+        // The group markers: hidden until EightBallTargetMaercer puts them on the balls; GameMaster colours their sprites.
         markers.BallTarget_Rend = Enumerable.Range(1, 7).Select(i => New<MeshRenderer>("BallTarget" + i)).ToArray();
+        foreach (MeshRenderer marker in markers.BallTarget_Rend) marker.enabled = false;
+        Set(gm, "TargetMarker_EightBall", markers.BallTarget_Rend.Select(r => r.gameObject.AddComponent<tk2dSprite>()).ToArray());
         EightBall_BallCheckerMaster checker = New<EightBall_BallCheckerMaster>("EightBall_BallCheckerMaster");
         checker.GameMaster = gm;
         checker.LowBall_BallManager = Enumerable.Range(1, 7).Select(i => gm.BallManager[i]).ToArray();

@@ -180,7 +180,9 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
+        public bool playOnAwake;
         public readonly List<string> played = new List<string>();
+        void Awake() { if (playOnAwake) Play(); }
         public void PlayOneShot(AudioClip clip) { played.Add(clip == null ? "(none)" : clip.name); }
         public void Play() { if (clip != null) played.Add(clip.name); }
     }
