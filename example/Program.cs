@@ -72,7 +72,7 @@ public static class Program
 
     /// <summary>
     /// What a tk2dButton does when tapped: nothing while it is off, hidden or off the screen; otherwise the message
-    /// goes to the object, or to the nearest parent that has the method.
+    /// goes to its target object (its own object when none is set), or to the nearest parent that has the method.
     /// </summary>
     static void Click(GameObject target, string method, object arg)
     {
@@ -88,6 +88,8 @@ public static class Program
             Console.WriteLine("(" + target.name + " is off the screen)");
             return;
         }
+        // As in the scene, a button may send to another object than its own (tk2dButton.targetObject).
+        if (button != null && button.targetObject != null) target = button.targetObject;
         for (Transform t = target.transform; t != null; t = t.parent)
             if (t.gameObject.GetComponentsInChildren<MonoBehaviour>(true).Any(c => c.gameObject == t.gameObject && c.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null))
             {

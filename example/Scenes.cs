@@ -154,8 +154,10 @@ public static class Scenes
         s.ButtonOff = true;
         s.ScrollPos = Enumerable.Range(0, count).Select(i => new Vector3(-200 * i, 0, 0)).ToArray();
         s.Sprites = Enumerable.Range(0, count).Select(i => Button<tk2dSprite>(name + "Item" + i, s.gameObject, 200 * i, y)).ToArray();
-        s.Play_LeftButton = Button<tk2dButton>(name + "Left", s.gameObject, -300, y);
-        s.Play_RightButton = Button<tk2dButton>(name + "Right", s.gameObject, 300, y);
+        // The arrows stay on the screen while the selector glides; they send to the selector.
+        s.Play_LeftButton = Button<tk2dButton>(name + "Left", null, -300, y);
+        s.Play_RightButton = Button<tk2dButton>(name + "Right", null, 300, y);
+        s.Play_LeftButton.targetObject = s.Play_RightButton.targetObject = s.gameObject;
         return s;
     }
 

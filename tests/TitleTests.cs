@@ -33,7 +33,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void BattleSettingStepsSavesAndGreysItsEnds()
+    public void BattleSettingStepsBothWaysSavesAndGreysItsEnds()
     {
         Game.Start("title");
         Game.Run("click DesignSelectRight RightButton", "frames 1", "click DesignSelectRight RightButton", "frames 1");
@@ -43,6 +43,10 @@ public class TitleTests
         Game.Run("click DesignSelectRight RightButton", "frames 60");
         Assert.Equal(2, Game.Get<DesignButton>("DesignSelect").StageDate);
         Assert.Equal(-400, Scene.Named("DesignSelect").transform.localPosition.x, 0);
+        // The arrows stay on the screen while the items glide, so a choice can be taken back.
+        Game.Run("click DesignSelectLeft LeftButton", "frames 60");
+        Assert.Equal(1, PlayerPrefs.GetInt("Design", 0));
+        Assert.Equal(-200, Scene.Named("DesignSelect").transform.localPosition.x, 0);
     }
 
     [Fact]

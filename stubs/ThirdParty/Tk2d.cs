@@ -1,6 +1,6 @@
 // Stand-in for 2D Toolkit's tk2dSprite, tk2dButton and tk2dSpriteCollectionData: they keep the
 // colour, scale and sprite name set on them. Nothing is drawn; a button is tapped by the host
-// sending its message to the object.
+// sending its message to its target object (the button's own object when none is set).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -34,4 +34,7 @@ public class tk2dSprite : MonoBehaviour
     public int GetSpriteIdByName(string name) { return collection.spriteNames.IndexOf(name); }
 }
 
-public class tk2dButton : MonoBehaviour { }
+public class tk2dButton : MonoBehaviour
+{
+    public GameObject targetObject;
+}
