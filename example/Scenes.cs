@@ -18,7 +18,7 @@ public static class Scenes
         switch (name.ToLowerInvariant())
         {
             case "title": Title(); break;
-            case "nineball": case "eightball": NineBall(); break;
+            case "nineball": case "eightball": NineBall(name.ToLowerInvariant() == "eightball"); break;
             case "select": Select(); break;
             case "challenge": Challenge(); break;
             default: throw new ArgumentException("no scene " + name);
@@ -266,8 +266,7 @@ public static class Scenes
         BallTouchManager touch = New<BallTouchManager>("BallTouchManager", touchParent);
         touch.gameObject.AddComponent<AudioSource>().clip = Clips("shot")[0];
         touch.Shot = shot;
-        // The touch ray is cast with the mask's value as its length (BallTouchManager.cs): this
-        // mask (the table's layer) reaches from the camera to the table.
+        // The touch ray hits the table's layer alone.
         touch.Mask = 1 << TableLayer;
         touch.ArrowIcon = Obj("ArrowIcon", touch.gameObject);
         touch.ArrowIcon.AddComponent<SpriteRenderer>();
@@ -324,7 +323,8 @@ public static class Scenes
         return panel;
     }
 
-    static void NineBall()
+    /// <summary>The table scene; the eight-ball scene alone holds the button timing that follows EightBallRules.</summary>
+    static void NineBall(bool eightBall)
     {
         Common();
         GameObject[] holes = Table();
@@ -387,7 +387,7 @@ public static class Scenes
         gm.BallSetSearch_AICollider.GameMaster = gm;
         gm.BallSetSearch_AICollider.gameObject.AddComponent<SphereCollider>().radius = 25;
         gm.StraightLineSetPosMaster = Obj("StraightLineSetPosMaster");
-        gm.SetBallPosObj = Obj("SetBallPosObj", gm.StraightLineSetPosMaster, 0, 20, -120);
+        gm.SetBallPosObj = Obj("SetBallPosObj", gm.StraightLineSetPosMaster, 0, 0, -120);
 
         // CPU opponent and its ray probe.
         RayScan scan = Single<RayScan>("RayScan");
@@ -443,9 +443,12 @@ public static class Scenes
         checker.GameMaster = gm;
         checker.LowBall_BallManager = Enumerable.Range(1, 7).Select(i => gm.BallManager[i]).ToArray();
         checker.HightBall_BallManager = Enumerable.Range(9, 7).Select(i => gm.BallManager[i]).ToArray();
-        EightBallButtonTiming timing = New<EightBallButtonTiming>("EightBallButtonTiming");
-        timing.GM = gm;
-        timing.BallTouchManager = touch;
+        if (eightBall)
+        {
+            EightBallButtonTiming timing = New<EightBallButtonTiming>("EightBallButtonTiming");
+            timing.GM = gm;
+            timing.BallTouchManager = touch;
+        }
 
         // Aim display and debug texts.
         MaercerPos marcer = New<MaercerPos>("MaercerPos");

@@ -149,6 +149,7 @@ public class BallManager : MonoBehaviour
         else
         {
             diff = (transform.position - Prev).normalized;
+            Prev = transform.position;
         }
 
         //やり方２

@@ -17,7 +17,7 @@ public class EightBallButtonTiming : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Buttons and ball touch are only live in GameState 1, the judging state; in every other
-		// state both shot and pause stay off.
+		// state shot, pause and ball touch stay off.
 		if(Rules.GameState == 1){
 			if(BallControlUI.WindowPosState == 0 && Rules.ProductionFlg == false){
 				Pausebutton.enabled = true;
@@ -36,6 +36,7 @@ public class EightBallButtonTiming : MonoBehaviour {
 		}else{
 			Pausebutton.enabled = false;
 			BreakingBallButton.enabled = false;
+			BallTouchManager.enabled = false;
 		}
 	}
 }

@@ -54,7 +54,7 @@ public class EightBallRules : MonoBehaviour {
 	
 	public bool[] BallPosSet = new bool[15];
 	
-	private BallManager[] BallManager = new BallManager[10];
+	private BallManager[] BallManager = new BallManager[16];
 	
 	public int player;
 	
@@ -135,9 +135,9 @@ public class EightBallRules : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Caches BallManager for balls 0 to 9 only; the wall-hit scans and resets below index this
-		// array with the same 0..9 range.
-		for(int i = 0; i <= 9; i++){
+		// Caches BallManager for all 16 balls; the wall-hit scans and resets below index this
+		// array with the same 0..15 range.
+		for(int i = 0; i <= 15; i++){
 			 BallManager[i] = GameMaster.BallObj[i].GetComponent<BallManager>();
 		}
 		bcum.GyroReset(0);
@@ -336,13 +336,13 @@ public class EightBallRules : MonoBehaviour {
 			//玉をポケットしていた物
 			
 			if(!WallHitSearch){
-				// NonWallHit becomes true if any of balls 0 to 9 touched a cushion; WallHitSearch
+				// NonWallHit becomes true if any of balls 0 to 15 touched a cushion; WallHitSearch
 				// keeps this scan to one run per shot.
-				for(int q = 0; q <= 9; q++){
+				for(int q = 0; q <= 15; q++){
 					if(BallManager[q].WallHitFlg){
 						NonWallHit = true;
 					}
-					if(q == 9){
+					if(q == 15){
 						WallHitSearch = true;
 					}
 					Debug.Log("Number:"+q);
@@ -574,7 +574,7 @@ public class EightBallRules : MonoBehaviour {
     		BreakShot = false;
 		}
 		Debug.Log ("NineBallReset");
-		for(int i = 0; i <= 9; i++){
+		for(int i = 0; i <= 15; i++){
 			BallManager[i].WallHitFlg = false;	
 		}
 		NonWallHit = false;//ノー判定の初期化
@@ -603,7 +603,7 @@ public class EightBallRules : MonoBehaviour {
 	}
 	
 	public void PlayerSubstitution () {
-		for(int i = 0; i <= 9; i++){
+		for(int i = 0; i <= 15; i++){
 			BallManager[i].WallHitFlg = false;	
 		}
 		NonWallHit = false;//ノー判定の初期化
@@ -625,7 +625,7 @@ public class EightBallRules : MonoBehaviour {
 		
 		// Three fouls remove a player; when exactly one player is left, that player wins.
 		for(int i = GameMaster.PlayerNumberPeople ; i > 0 ; i--){
-			if(GameMaster.FoulCount[i-1] == 3){
+			if(GameMaster.FoulCount[i-1] == 3 && !Penalty[i-1]){
 				Penalty[i-1] = true;
 				PenaltyCounter--;
 			}

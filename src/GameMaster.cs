@@ -264,6 +264,7 @@ public class GameMaster : MonoBehaviour {
 			if (!BallScript.GetComponent<BallManager> ().StopFlag) {
 				AllBallStopCheck = false;
 				AllBallStop = false;
+				TimeCounter = 0;
                 break;
             }
         }
@@ -271,7 +272,7 @@ public class GameMaster : MonoBehaviour {
 		if (AllBallStopCheck) {
 			// Every ball must report StopFlag for more than Interval (2) seconds in a row before
 			// RigitStopper and AllBallStop run. One moving ball in any frame breaks out of the
-			// loop, but TimeCounter is not reset then.
+			// loop and resets TimeCounter.
 			TimeCounter += Time.deltaTime;
             if (TimeCounter > Interval) {
                 RigitStopper();
@@ -461,7 +462,7 @@ public class GameMaster : MonoBehaviour {
 		// highest tier that is not empty.
 		if (!NineBallSearchEnd) {
 			NineBallSearch ();
-		} else if (BallSetPoint_Point5.Count == 0 && StraightLineSetSearchEnd) {
+		} else if (BallSetPoint_Point5.Count == 0 && !StraightLineSetSearchEnd) {
 			bool Flg1 = false;
 			bool Flg2 = false;
 			if (!StraightLineSetSearchEnd) {
@@ -521,13 +522,14 @@ public class GameMaster : MonoBehaviour {
 				Timer += Time.deltaTime;
 				float X = 315, Z = 644, Y = 7;//XとZの配置範囲、Ｙ軸の高さ
 				Vector3 Target_EnemyBallsDistance = LifeObj [1].transform.position;
+				Target_EnemyBallsDistance.z = Mathf.Clamp (LifeObj [1].transform.position.z+Random.Range (-SetBallRange,	SetBallRange + 1), -Z, Z);
 
-                if (WhiteBallDummy.transform.position.z >= 610)
+                if (Target_EnemyBallsDistance.z >= 610)
                 {
                     X = 271;
                     Debug.Log("Xを271に");
                 }
-                else if (WhiteBallDummy.transform.position.z <= -610)
+                else if (Target_EnemyBallsDistance.z <= -610)
                 {
                     X = 271;
                     Debug.Log("Xを271に");
@@ -539,7 +541,6 @@ public class GameMaster : MonoBehaviour {
                 }
 
 				Target_EnemyBallsDistance.x = Mathf.Clamp (LifeObj [1].transform.position.x+Random.Range (-SetBallRange, SetBallRange + 1), -X, X);
-				Target_EnemyBallsDistance.z = Mathf.Clamp (LifeObj [1].transform.position.z+Random.Range (-SetBallRange,	SetBallRange + 1), -Z, Z);
 				Target_EnemyBallsDistance.y = Y;
 
 				if (StayTimer < 0.015f) {

@@ -305,6 +305,7 @@ public class GameMaster_EightBall : MonoBehaviour
             {
                 StopFlag = false;
                 AllBallStop = false;
+                TimeCounter = 0;
                 break;                    
             }
         }
@@ -638,13 +639,14 @@ public class GameMaster_EightBall : MonoBehaviour
             float BallSize = 7f;
 
             Vector3 pos = LifeObj[1].transform.position;
+            pos.z = Mathf.Clamp(LifeObj[1].transform.position.z + UnityEngine.Random.Range(-SetBallRange, SetBallRange + 1), -OutSide_Z_Plus, OutSide_Z_Plus);
             //位置をセットして探す
-            if (WhiteBallDummy.transform.position.z >= 610f)
+            if (pos.z >= 610f)
             {
                 OutSide_X_Plus = 271f;
                 Debug.Log("Xを271に");
             }
-            else if (WhiteBallDummy.transform.position.z <= -610f)
+            else if (pos.z <= -610f)
             {
                 OutSide_X_Plus = 271f;
                 Debug.Log("Xを271に");
@@ -658,7 +660,6 @@ public class GameMaster_EightBall : MonoBehaviour
             // the same rail limits the touch placement uses, so the AI never picks a spot a player
             // could not reach.
             pos.x = Mathf.Clamp(LifeObj[1].transform.position.x + UnityEngine.Random.Range(-SetBallRange, SetBallRange + 1), -OutSide_X_Plus, OutSide_X_Plus);
-            pos.z = Mathf.Clamp(LifeObj[1].transform.position.z + UnityEngine.Random.Range(-SetBallRange, SetBallRange + 1), -OutSide_Z_Plus, OutSide_Z_Plus);
 
             pos.y = BallSize;
 

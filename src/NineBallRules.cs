@@ -201,6 +201,7 @@ public class NineBallRules : MonoBehaviour {
 					BallCollider.SetActive(false);
 				
 				EventState = 1;
+				StateStep = 0;
 				}
 				break;
 			 }
@@ -407,6 +408,8 @@ public class NineBallRules : MonoBehaviour {
 		
 		
 		PlayerSubstitution();	
+		// The next player's turn animation plays afresh.
+		ReplacementSprite[this.GameMaster.CurrentPlayer-1].ProcessingCompletion = false;
 	}
 	
 	/// <summary>
@@ -470,9 +473,9 @@ public class NineBallRules : MonoBehaviour {
 		bcum.GyroReset(0);//ジャイロの状態x軸を基準に戻して.
 				
 			for (int KENTI = this.GameMaster.PlayerNumberPeople; KENTI > 0; --KENTI){
-				// Exactly 3 fouls triggers elimination; the count is reset elsewhere on turn
-				// change.
-				if (this.GameMaster.FoulCount[(KENTI - 1)] == 3){					//ファールの数値が３だったプレイヤーはペナ処理.
+				// Exactly 3 fouls triggers elimination, once per player; the count is reset
+				// elsewhere on turn change.
+				if (this.GameMaster.FoulCount[(KENTI - 1)] == 3 && Penalty[(KENTI - 1)] == false){					//ファールの数値が３だったプレイヤーはペナ処理.
 					Penalty[(KENTI - 1)] = true;
 					PenaltyCounter--;												//ペナルティーを受ける人数を減らすカウンター.
 				}

@@ -8,6 +8,7 @@ public class NineBallSet : MonoBehaviour {
 	public bool ScanStart;
 	public float ElapsedFrame;
 	public Vector3 Distance;
+	Vector3 oldpos;
 	/// <summary>
 	/// Each overlapping frame moves it 3 units in +z until no ball overlaps the respot spot.
 	/// </summary>
@@ -21,14 +22,12 @@ public class NineBallSet : MonoBehaviour {
 
 void Update () {
 
-    // oldpos is taken in the same frame, so Distance compares only within one Update; movement
-    // happens in OnTriggerStay.
-    Vector3 oldpos = transform.position;
- 
+    // Distance is the movement since the last check, 0.8 s ago; movement happens in OnTriggerStay.
     ElapsedFrame += Time.deltaTime;
  
     if (ElapsedFrame >= 0.8) {
         Distance = transform.position - oldpos;
+        oldpos = transform.position;
  
         ElapsedFrame = 0;
  		

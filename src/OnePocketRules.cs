@@ -621,10 +621,8 @@ public class OnePocketRules : MonoBehaviour
 						{
 						
 							case 0:
-							// GameState is set back to 1 here, but this state machine keeps
-							// running while the rack effect plays because the substates are still
-							// set.
-							GameState = 1;
+							// GameState stays 3 while the rack effect plays; the player change
+							// below sets it back to 1.
 							ProductionFlg = true;
 							RackGetSprite[WinPlayer-1].Initialization();
 							RackGetSpriteState = 1;

@@ -226,11 +226,12 @@ public class PointBallGet : MonoBehaviour
 				
 				if(gameObject.name != "Hole")
 				{
-				// While in debt, a newly pocketed ball fills the slot for the current debt and
-				// leaves point unchanged. With point -2, it fills slot 1.
+				// While in debt, a newly pocketed ball fills the first free slot and leaves point
+				// unchanged; settlement hands the balls back from slot 0.
 				if(point < 0)
 				{
-					int z = (point*-1)-1;
+					int z = 0;
+					while(GetBall[z] != null) z++;
 					
 					GetBall[z] = HitObj.gameObject;
 				}

@@ -422,16 +422,16 @@ public class RayScan : MonoBehaviour {
 				if (HitArm2.transform.gameObject.tag == "Wall" && (Physics.Raycast (HitArm2.point, r, out Refrection, Mathf.Infinity, mask))) {
 					Vector3 r2 = Vector3.Reflect (r, Refrection.normal);
 					if (Refrection.transform.gameObject.tag == "Wall" && (Physics.Raycast (Refrection.point, r2, out Refrection2, Mathf.Infinity))) {
-						if (Vector3.Distance (transform.position, HitArm.point) >= 150) {
+						if (Vector3.Distance (transform.position, HitArm2.point) >= 150) {
 							WallHitSearch [1] = true;
 						} else {
 							WallHitSearch [1] = false;
 						}
 						if (Refrection2.transform.gameObject.tag == "Wall") {
-							if (Vector3.Distance (transform.position, HitArm.point) >= 150) {
-								WallHitSearch [0] = true;
+							if (Vector3.Distance (transform.position, HitArm2.point) >= 150) {
+								WallHitSearch [1] = true;
 							} else {
-								WallHitSearch [0] = false;
+								WallHitSearch [1] = false;
 							}
 							TargetNonHit [1] = true;
 						} else if (Refrection2.transform.gameObject == Target) {
@@ -456,11 +456,11 @@ public class RayScan : MonoBehaviour {
 					Debug.Log ("HitObjName:" + Refrection.transform.gameObject.name);
 					Debug.DrawRay (HitArm2.point, r, Color.green);
 				} else if (HitArm2.transform.gameObject == Target) {
-					WallHitSearch [0] = false;
+					WallHitSearch [1] = false;
 					TargetNonHit [1] = false;
 					Debug.Log ("ターゲットにヒット");
 				} else {
-					WallHitSearch [0] = false;
+					WallHitSearch [1] = false;
 					TargetNonHit [1] = true;
 					Debug.Log ("他のボールに当ってしまっているぞ！！");
 				}
@@ -478,13 +478,13 @@ public class RayScan : MonoBehaviour {
 				if (HitArm3.transform.gameObject.tag == "Wall" && (Physics.Raycast (HitArm3.point, r, out Refrection, Mathf.Infinity, mask))) {
 					Vector3 r2 = Vector3.Reflect (r, Refrection.normal);
 					if (Refrection.transform.gameObject.tag == "Wall" && (Physics.Raycast (Refrection.point , r2, out Refrection2, Mathf.Infinity))) {
-						if (Vector3.Distance (transform.position, HitArm.point) >= 150) {
+						if (Vector3.Distance (transform.position, HitArm3.point) >= 150) {
 							WallHitSearch [2] = true;
 						} else {
 							WallHitSearch [2] = false;
 						}
 						if (Refrection2.transform.gameObject.tag == "Wall") {
-							if (Vector3.Distance (transform.position, HitArm.point) >= 150) {
+							if (Vector3.Distance (transform.position, HitArm3.point) >= 150) {
 								WallHitSearch [2] = true;
 							} else {
 								WallHitSearch [2] = false;
@@ -501,8 +501,10 @@ public class RayScan : MonoBehaviour {
 						}
 						Debug.DrawRay (Refrection.point, r2, Color.cyan);
 					} else if (Refrection.transform.gameObject == Target) {
+						WallHitSearch [2] = false;
 						TargetNonHit [2] = false;
 					} else {
+						WallHitSearch [2] = false;
 						TargetNonHit [2] = true;
 						Debug.Log ("詳細なオブジェクト情報は取ってませんが違うオブジェクトです");
 

@@ -86,14 +86,14 @@ public class CpuTests
         Game.Run("pocket Ball0 Hole1");
         Assert.True(Game.Until(() => gm.WhiteBallDummy.activeSelf));
         Assert.Equal(2, gm.CurrentPlayer);
-        // Spots with a straight line to the 1 rank above spots that are only legal.
-        Assert.True(Game.Until(() => gm.BallSetPoint_Point1.Count > 0, 300));
+        // Spots in line behind the 1 and the 9 rank above those the random search finds.
+        Assert.True(Game.Until(() => gm.BallSetPoint_Point4.Count > 0, 300));
         Assert.True(Game.Until(() => Scene.Named("Ball0").activeSelf, 600));
         Assert.Equal(1, rules.GameState);
         Vector3 placed = Scene.Named("Ball0").transform.position;
+        Assert.True(Mathf.Abs(placed.x) < 1 && placed.z < 300);
         foreach (int i in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 })
             Assert.True(Vector3.Distance(placed, Scene.Named("Ball" + i).transform.position) > 50);
         Assert.True(Game.Until(() => gm.BallTouchManager.ShotNumber == 2));
-        Assert.False(Game.Get<RayScan>("RayScan").Obstacle);
     }
 }

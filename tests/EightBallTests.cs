@@ -69,6 +69,10 @@ public class EightBallTests
         Shot("hit Ball0 Ball2", "pocket Ball9 Hole4");
         Assert.Equal(2, gm.CurrentPlayer);
         Assert.Equal(0, gm.FoulCount[0]);
+        // Only a high ball reaching a cushion is no foul either.
+        Shot("hit Ball0 Ball10", "hit Ball10 WallTop");
+        Assert.Equal(1, gm.CurrentPlayer);
+        Assert.Equal(0, gm.FoulCount[1]);
     }
 
     [Fact]
@@ -91,6 +95,7 @@ public class EightBallTests
         NineBallResultMaster result = Game.Get<NineBallResultMaster>("NineBallResultMaster");
         Assert.True(Game.Until(() => result.WinPlayer >= 0));
         Assert.Equal(0, result.WinPlayer);
+        Assert.False(Game.Get<BallTouchManager>("BallTouchManager").enabled);
 
         BreakDecidesGroups();
         Shot("hit Ball0 Ball2", "pocket Ball8 Hole4");

@@ -144,14 +144,26 @@ public class NineBallTests
         {
             cue.rigidbody.velocity = Vector3.zero;
             cue.transform.position = new Vector3(10, 20, 380);
+            // A ball further up the line keeps the probe moving for more than one 0.8 s check.
+            Scene.Named("Ball2").transform.position = new Vector3(0, 20, 590);
         }
         Assert.True(Game.Until(() => rules.GameState == 0 && Scene.Named("BallCollider").activeSelf));
         Assert.False(gm.BallManager[9].LifeFlg);
-        Assert.True(Game.Until(() => gm.BallManager[9].LifeFlg, 120));
+        Assert.True(Game.Until(() => gm.BallManager[9].LifeFlg, 240));
         Vector3 nine = Scene.Named("Ball9").transform.position;
         if (!cueOnSpot) Assert.Equal(new Vector3(0, 20, 396), nine);
         for (int i = 0; i < 9 && cueOnSpot; i++)
             Assert.True(Vector3.Distance(nine, gm.BallObj[i].transform.position) >= 50);
         Assert.True(rules.BallGroundOKFlg);
+        // The next player scratches with the nine as well: it is respotted again.
+        Assert.True(Game.Until(() => gm.ShotFlg && gm.WhiteBallDummy.activeSelf));
+        Game.Drag(360, 400, 380, 350);
+        Game.Frames(2);
+        Game.Run("click OKButton BallReInstallationButtonOn", "frames 2");
+        Assert.True(Game.Until(() => gm.ShotFlg && rules.GameState == 1));
+        Game.ShootToward(Scene.Named("Ball1").transform.position, 120);
+        Game.Run("pocket Ball9 Hole4", "pocket Ball0 Hole1");
+        Assert.True(Game.Until(() => rules.GameState == 0 && Scene.Named("BallCollider").activeSelf));
+        Assert.True(Game.Until(() => gm.BallManager[9].LifeFlg, 240));
     }
 }
