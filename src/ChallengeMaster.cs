@@ -78,6 +78,7 @@ public class ChallengeMaster : MonoBehaviour {
 			}
 			
 			ShotFlg = false;
+			cnt = 0;
 		}
 	}
 	

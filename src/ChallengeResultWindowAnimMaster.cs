@@ -124,7 +124,7 @@ public class ChallengeResultWindowAnimMaster : MonoBehaviour
 
         iTween.ColorTo(imgStarWing, iTween.Hash("a", 1.0f, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));
         iTween.ScaleTo(imgStarWing, iTween.Hash("x", 1.0f, "y", 1.0f, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));
-        iTween.MoveTo(imgStarWing, iTween.Hash("z", 546.0f, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));
+        iTween.MoveTo(imgStarWing, iTween.Hash("y", 546.0f, "time", 0.5f, "easetype", iTween.EaseType.easeOutExpo));
 
         // NEXT>
         iTween.MoveTo(buttonNext, iTween.Hash("x", 288.0f, "time", 0.3f, "easetype", iTween.EaseType.easeOutExpo));
@@ -184,10 +184,10 @@ public class ChallengeResultWindowAnimMaster : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
 
         // 明るさ
-        iTween.ColorTo(textClear, iTween.Hash("b", 0.7f, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));
+        iTween.ColorTo(textFailure, iTween.Hash("b", 0.7f, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));
         yield return new WaitForSeconds(0.6f);
 
-        iTween.ColorTo(textClear, iTween.Hash("b", 1.0f, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));
+        iTween.ColorTo(textFailure, iTween.Hash("b", 1.0f, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack));
         yield return new WaitForSeconds(1.7f);
     }
 }

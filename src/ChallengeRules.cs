@@ -208,14 +208,14 @@ public class ChallengeRules : MonoBehaviour
             case 1:
                 
 
-                // An illegal pocket sets failure, but the rule check still runs, and a clear can
-                // later override GameState.
+                // An illegal pocket fails the shot at once; the rule check does not run.
                 if (StadiumOutside)
                 {
                     ChallengeProduction.TouchManager.SetActive(false);//タッチ判定を停止
                     ChallengeProduction.GameState = 6;
                     Debug.Log("全て落とせなかった（ゲームオーバー）");
-
+                    JudgementState = 2;
+                    break;
                 }
 
                 bool Answer = false;

@@ -45,9 +45,7 @@ public class NewTitleMaster : MonoBehaviour {
 		case 1:
 			SelectWindowMove.target = TitleButtonStartPos;			//表示してるターゲットを引っ込める
 			BuckButtonMove.target = BuckButtonStartPos;				//表示してるターゲットを引っ込める
-			// The back button mover is disabled when hiding, so it stops where it is instead of
-			// reaching its start position.
-			BuckButtonMove.enabled = false;							//もどるボタンのスクリプトを無効化
+			BuckButtonMove.enabled = true;							//もどるボタンをうごかす.
 			break;
 		}
 	}

@@ -33,9 +33,9 @@ public class ScrollAchAnim : MonoBehaviour {
 				Distanse = Vector2.Distance(new Vector2(this.transform.position.x, this.transform.position.z), new Vector2(OriginPosObj.transform.transform.position.x, OriginPosObj.transform.transform.position.z));
 			break;
 		}
-		// α値だけ操作できればいいので、各数値はそのままで、α値だけ変更する
-		TargetSprite.color = new Color (TargetSprite.color.r, TargetSprite.color.g, TargetSprite.color.b, Ach);
 		// 計算式　1 - 対象物の位置距離 / 判断基準距離
 		Ach = 1.0f - Distanse / Percentage;
+		// α値だけ操作できればいいので、各数値はそのままで、α値だけ変更する
+		TargetSprite.color = new Color (TargetSprite.color.r, TargetSprite.color.g, TargetSprite.color.b, Ach);
 	}
 }

@@ -52,7 +52,8 @@ public class Splitemove : MonoBehaviour {
 				targetLog = target;
 				SizeChange = false;
 				ArrivalFlg = true;
-			}
+			} else
+				ArrivalFlg = false;
 		} else
 			ArrivalFlg = false;
 	}

@@ -91,6 +91,13 @@ public class ChallengeTests
         Shot("pocket RedBall#2 Hole4");
         Result(5);
         Assert.True(SaveLoad.data.stageData.stageClearFlag[1]);
+
+        // Enough reds pocketed, but another leaves the table: the shot fails.
+        Play(2);
+        Scene.Named("RedBall#3").transform.position = new Vector3(500, -400, 0);
+        Shot("pocket RedBall#1 Hole4", "pocket RedBall#2 Hole4");
+        Result(6);
+        Assert.False(SaveLoad.data.stageData.stageClearFlag[1]);
     }
 
     [Fact]

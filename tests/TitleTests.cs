@@ -10,12 +10,15 @@ public class TitleTests
         Game.Get<NewTitleMaster>("TitleMaster").Switch = false;
         Game.Frames(1);
         Assert.False(Game.Get<tk2dButton>("MenuButton0").enabled);
+        Assert.True(Game.Get<Splitemove>("SelectWindow").ArrivalFlg);
         Game.Run("click TitleMaster SelectWindowMoveUpDown 0", "frames 120");
         Assert.InRange(Scene.Named("SelectWindow").transform.position.y, -215f, -200f);
         Assert.True(Game.Get<Splitemove>("BuckButton").enabled);
+        // On its way up, in line with its target, the window has not arrived.
+        Assert.False(Game.Get<Splitemove>("SelectWindow").ArrivalFlg);
         Game.Run("click TitleMaster SelectWindowMoveUpDown 1", "frames 120");
         Assert.InRange(Scene.Named("SelectWindow").transform.position.y, -800f, -785f);
-        Assert.False(Game.Get<Splitemove>("BuckButton").enabled);
+        Assert.InRange(Scene.Named("BuckButton").transform.position.y, -800f, -785f);
     }
 
     [Fact]
