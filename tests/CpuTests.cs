@@ -73,6 +73,13 @@ public class CpuTests
         Assert.True(scan.SearchComplete);
         // Around the 2 by the cushions: neither into it nor straight away from the 1.
         Assert.InRange(Vector3.Dot(Scene.Named("Ball0").rigidbody.velocity.normalized, Vector3.forward), -0.99f, 0.99f);
+
+        // Hemmed in by the 4, 5, 6 and 9: no route is kept that runs into one of them.
+        int[] x = { -145, -261, -43, 246, -122, -209, -219, 251, 122, -218 }, z = { 608, -100, -188, 311, 379, 435, 163, -239, 388, 516 };
+        CpuTurn(() => { for (int b = 0; b < 10; b++) Scene.Named("Ball" + b).transform.position = new Vector3(x[b], 20, z[b]); });
+        Assert.True(Game.Until(() => gm.BallTouchManager.ShotNumber == 2, 1500));
+        Assert.True(scan.Obstacle && scan.SearchComplete);
+        Assert.Empty(scan.ForwardVec);
     }
 
     [Fact]
