@@ -95,7 +95,7 @@ public class BallTouchManager : MonoBehaviour
 			Ray Ray = UnityEngine.Camera.main.ScreenPointToRay( Input.mousePosition );				
 
 			// rayが衝突したらhitObjにぶつかった GameObjectを格納。
-			if( Physics.Raycast( Ray, out mHitObj, Mathf.Infinity, (int)Mask ))
+			if( Physics.Raycast( Ray, out mHitObj, Mathf.Infinity, Mask ))
 			{  
 				if( mHitObj.transform.gameObject.tag == "UI" )
 				{

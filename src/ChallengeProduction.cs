@@ -412,43 +412,39 @@ public class ChallengeProduction : MonoBehaviour
     /// </summary>
     public void ButtonActive(int StateTemp)
     {
-
-        bool Temp = true;
-        bool Temp2 = false;
         switch (StateTemp)
         {
             case 0:
                 {
-                    UIButton[0].enabled = Temp2;
-                    UIButton[1].enabled = Temp2;
-                    UIButton[2].enabled = Temp2;
+                    UIButton[0].enabled = false;
+                    UIButton[1].enabled = false;
+                    UIButton[2].enabled = false;
                     break;
                 }
             case 1:
                 {
-                    UIButton[0].enabled = Temp2;
-                    UIButton[1].enabled = Temp2;
-                    UIButton[2].enabled = Temp2;
+                    UIButton[0].enabled = false;
+                    UIButton[1].enabled = false;
+                    UIButton[2].enabled = false;
                     break;
                 }
             case 2:
                 {
-                    UIButton[0].enabled = Temp2;
-                    UIButton[1].enabled = Temp2;
-                    UIButton[2].enabled = Temp2;
+                    UIButton[0].enabled = false;
+                    UIButton[1].enabled = false;
+                    UIButton[2].enabled = false;
                     break;
                 }
             case 3:
                 {
-                    UIButton[0].enabled = Temp2;
-                    UIButton[1].enabled = Temp2;
-                    UIButton[2].enabled = Temp2;
+                    UIButton[0].enabled = false;
+                    UIButton[1].enabled = false;
+                    UIButton[2].enabled = false;
                     break;
                 }
             case 4:
                 {
-                    bool Temp3 = pausable.pausing;
-                    if(Temp3==Temp2)
+                    if(!pausable.pausing)
                     {
 
                         // While a shot is in progress, button 2 also depends on the gyro window
@@ -457,51 +453,51 @@ public class ChallengeProduction : MonoBehaviour
                         {
                             if (!GyroControlButton_ButtonSpriteChange.ButtonOnFlg && GyroControlWindowMove_Splitemove.ArrivalFlg)
                             {
-                                UIButton[0].enabled = Temp;
-                                UIButton[2].enabled = Temp;
+                                UIButton[0].enabled = true;
+                                UIButton[2].enabled = true;
                             }
                             else
                             {
-                                UIButton[0].enabled = Temp;
-                                UIButton[2].enabled = Temp2;
+                                UIButton[0].enabled = true;
+                                UIButton[2].enabled = false;
                             }
 
                         }
                         else
                         {
-                            UIButton[0].enabled = Temp;
-                            UIButton[2].enabled = Temp;
+                            UIButton[0].enabled = true;
+                            UIButton[2].enabled = true;
                         }
 
                         if (!GyroControlButton_ButtonSpriteChange.ButtonOnFlg && GyroControlWindowMove_Splitemove.ArrivalFlg)
                         {
-                            UIButton[1].enabled = Temp;
+                            UIButton[1].enabled = true;
                         }
                         else
                         {
-                            UIButton[1].enabled = Temp2;
+                            UIButton[1].enabled = false;
                         }
                     }
-                    else if (Temp3 == Temp)
+                    else if (pausable.pausing)
                     {
-                        UIButton[0].enabled = Temp2;
-                        UIButton[1].enabled = Temp2;
-                        UIButton[2].enabled = Temp2;
+                        UIButton[0].enabled = false;
+                        UIButton[1].enabled = false;
+                        UIButton[2].enabled = false;
                     }
                     break;
                 }
             case 5:
                 {
-                    UIButton[0].enabled = Temp2;
-                    UIButton[1].enabled = Temp2;
-                    UIButton[2].enabled = Temp2;
+                    UIButton[0].enabled = false;
+                    UIButton[1].enabled = false;
+                    UIButton[2].enabled = false;
                     break;
                 }
             case 6:
                 {
-                    UIButton[0].enabled = Temp2;
-                    UIButton[1].enabled = Temp2;
-                    UIButton[2].enabled = Temp2;
+                    UIButton[0].enabled = false;
+                    UIButton[1].enabled = false;
+                    UIButton[2].enabled = false;
                     break;
                 }
         }

@@ -100,7 +100,6 @@ public class ChallengeRules : MonoBehaviour
     int OrderBallNum;
     private void Update()
     {
-        bool TempBool = true;
         if (!ChallengeMaster.RetryButtonOn)
         {
 
@@ -120,7 +119,7 @@ public class ChallengeRules : MonoBehaviour
             {
                 
             }
-            else if(ChallengeMaster.BlackBallHit == TempBool)
+            else if(ChallengeMaster.BlackBallHit == true)
             {
                 ChallengeProduction.TouchManager.SetActive(false);//タッチ判定を停止
                 ChallengeProduction.GameState = 6;

@@ -178,18 +178,18 @@ public class GameMaster_EightBall : MonoBehaviour
         else
         {
             // Each start moves to the next of three tracks in turn: 0, 1, 2 and back to 0.
-            int num = PlayerPrefs.GetInt("NineBallBGM_No", 0);
+            int BGM_No = PlayerPrefs.GetInt("NineBallBGM_No", 0);
 
-            if (2 <= num)
+            if (2 <= BGM_No)
             {
-                num = 0;
+                BGM_No = 0;
             }
             else
             {
-                num++;
+                BGM_No++;
             }
-            SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("Billiards9_BGM_NineBall_" + num.ToString(), true);
-            PlayerPrefs.SetInt("NineBallBGM_No", num);
+            SingletonMonoBehaviour<AudioManager>.Instance.PlayBGM("Billiards9_BGM_NineBall_" + BGM_No.ToString(), true);
+            PlayerPrefs.SetInt("NineBallBGM_No", BGM_No);
         }
         BallSearch();
         GameTypeNumber = 0;

@@ -357,10 +357,9 @@ public class OnePocketRules : MonoBehaviour
 											if(ScratchSprite.ProcessingCompletion)
 											{
 												BallCollider.GetComponent<BallSet>().InstallationMode = 0;
-												int q=0;
 												// Foul type 0 leads to the re-spot state with
 												// EventState 0.
-												OnePocketFoul(q);
+												OnePocketFoul(0);
 											}
 											break;
 											
@@ -412,8 +411,7 @@ public class OnePocketRules : MonoBehaviour
 												{
 													Debug.Log("ノーヒットファール処理突入");
 													BallCollider.GetComponent<BallSet>().InstallationMode = 0;
-													int q=0;
-													OnePocketFoul(q);
+													OnePocketFoul(0);
 												}
 											break;
 											
@@ -465,8 +463,7 @@ public class OnePocketRules : MonoBehaviour
 											{
 												ProductionFlg = false;
 												BallCollider.GetComponent<BallSet>().InstallationMode = 0;
-												int q = 0;
-												OnePocketFoul(q);
+												OnePocketFoul(0);
 												
 											}
 											break;
