@@ -163,7 +163,7 @@ public class BallManager : MonoBehaviour
 
         stopCnt += Time.deltaTime;//ストップカウントを増やしていく
 
-        if (rigidbody.velocity.magnitude < thresholdSpeed && stopCnt > 2 && !StopBall)  //停止判定
+        if (rigidbody.velocity.magnitude < thresholdSpeed && stopCnt > stopTime && !StopBall)  //停止判定
         {
             if (rigidbody.velocity.magnitude < thresholdMinSpeed)
             {

@@ -141,15 +141,15 @@ public class ChallengeSelectManager : MonoBehaviour {
 		LevelNumberCheck();
 		// Arrows are disabled and dimmed at either end, which keeps the +1, -1 and ±5 anchor
 		// lookups below in range.
-		ArrowButton_Button[0].enabled          = (nowLevelNo != 0) ? true : false;
-		ArrowButton_Button[1].enabled          = (nowLevelNo != maxLevelNo) ? true : false;
-		ArrowButton_Sprite[0].color            = (nowLevelNo != 0) ? buttonEnabledColor : buttonDisEnabledColor;
-		ArrowButton_Sprite[1].color            = (nowLevelNo != maxLevelNo) ? buttonEnabledColor : buttonDisEnabledColor;
+		ArrowButton_Button[BACK_BUTTON_NO].enabled          = (nowLevelNo != 0) ? true : false;
+		ArrowButton_Button[NEXT_BUTTON_NO].enabled          = (nowLevelNo != maxLevelNo) ? true : false;
+		ArrowButton_Sprite[BACK_BUTTON_NO].color            = (nowLevelNo != 0) ? buttonEnabledColor : buttonDisEnabledColor;
+		ArrowButton_Sprite[NEXT_BUTTON_NO].color            = (nowLevelNo != maxLevelNo) ? buttonEnabledColor : buttonDisEnabledColor;
 		
-		ArrowButton_ButtonSkip[0].enabled      = (nowLevelNo != 0) ? true : false;
-		ArrowButton_ButtonSkip[1].enabled      = (nowLevelNo != maxLevelNo) ? true : false;
-		ArrowButton_SpriteSkip[0].color        = (nowLevelNo != 0) ? buttonEnabledColor : buttonDisEnabledColor;
-		ArrowButton_SpriteSkip[1].color        = (nowLevelNo != maxLevelNo) ? buttonEnabledColor : buttonDisEnabledColor;
+		ArrowButton_ButtonSkip[BACK_BUTTON_NO].enabled      = (nowLevelNo != 0) ? true : false;
+		ArrowButton_ButtonSkip[NEXT_BUTTON_NO].enabled      = (nowLevelNo != maxLevelNo) ? true : false;
+		ArrowButton_SpriteSkip[BACK_BUTTON_NO].color        = (nowLevelNo != 0) ? buttonEnabledColor : buttonDisEnabledColor;
+		ArrowButton_SpriteSkip[NEXT_BUTTON_NO].color        = (nowLevelNo != maxLevelNo) ? buttonEnabledColor : buttonDisEnabledColor;
 	}
 	
 	public void NextStageArrow() {
@@ -401,13 +401,13 @@ public class ChallengeSelectManager : MonoBehaviour {
 		
 		
         NumSpriteSingle.gameObject.SetActive(!isTwoDigits);
-		NumSpriteDouble[0].gameObject.SetActive(isTwoDigits);
-		NumSpriteDouble[1].gameObject.SetActive(isTwoDigits);
+		NumSpriteDouble[DIGIT_01].gameObject.SetActive(isTwoDigits);
+		NumSpriteDouble[DIGIT_10].gameObject.SetActive(isTwoDigits);
 		
 		if(isTwoDigits){
 			// Element 0 holds the ones digit and element 1 the tens.
-			NumSpriteDouble[0].SetSprite(Sprite01);
-			NumSpriteDouble[1].SetSprite(Sprite10);
+			NumSpriteDouble[DIGIT_01].SetSprite(Sprite01);
+			NumSpriteDouble[DIGIT_10].SetSprite(Sprite10);
 		} else {
 			NumSpriteSingle.SetSprite(Sprite01);
 		}

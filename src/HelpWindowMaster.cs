@@ -88,20 +88,20 @@ public class HelpWindowMaster : MonoBehaviour {
 	/// </summary>
 	public void ArrowButtonActive(){												//使用できるページもしくは、範囲外のページの場合ボタンを無効化する.
 		if (NowPageNumber == 0){
-			this.ArrowButton_Button[0].enabled = false;																//矢印ボタン   左		
-			this.ArrowButton_Sprite[0].color = new Color(255f,255f,255f,0.50f);										//ボタンの濃さを半透明に.
+			this.ArrowButton_Button[BackPage].enabled = false;																//矢印ボタン   左		
+			this.ArrowButton_Sprite[BackPage].color = new Color(255f,255f,255f,0.50f);										//ボタンの濃さを半透明に.
 		}else{
-			this.ArrowButton_Button[0].enabled = true;																//矢印ボタン   左		
-			this.ArrowButton_Sprite[0].color = new Color(255f,255f,255f,1f);										//ボタンの濃さを完全表示する.
+			this.ArrowButton_Button[BackPage].enabled = true;																//矢印ボタン   左		
+			this.ArrowButton_Sprite[BackPage].color = new Color(255f,255f,255f,1f);										//ボタンの濃さを完全表示する.
 		}
 		
 		// With a single page both arrows are disabled.
 		if (NowPageNumber == (this.PageSpriteMove.Length - 1)){
-			this.ArrowButton_Button[1].enabled = false;																//矢印ボタン   右.
-			this.ArrowButton_Sprite[1].color = new Color(255f,255f,255f,0.50f);										//ボタンの濃さを半透明に.
+			this.ArrowButton_Button[NextPage].enabled = false;																//矢印ボタン   右.
+			this.ArrowButton_Sprite[NextPage].color = new Color(255f,255f,255f,0.50f);										//ボタンの濃さを半透明に.
 		}else{
-			this.ArrowButton_Button[1].enabled = true;																//矢印ボタン   右.
-			this.ArrowButton_Sprite[1].color = new Color(255f,255f,255f,1f);										//ボタンの濃さを完全表示する.
+			this.ArrowButton_Button[NextPage].enabled = true;																//矢印ボタン   右.
+			this.ArrowButton_Sprite[NextPage].color = new Color(255f,255f,255f,1f);										//ボタンの濃さを完全表示する.
 		}
 	}
 	
